@@ -14,4 +14,9 @@ namespace PDFSnS.EnumeratedLists
         OpenPDF = 8,
         EmailPDF = 16
     }
+
+    public enum SignatureAlgorithms
+    {
+        RSA
+    }
 }
