@@ -25,6 +25,6 @@ csharp -e "var k = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@\"Softwar
 appdata="${XDG_CONFIG_HOME:-$HOME/.config}/$company/PDF Sign&Seal"
 mkdir -p "$appdata/Configurations/Appearances" "$appdata/Logs"
 if [ -d "$root/src/PDFSnS/Configurations" ]; then
-  cp -rn "$root/src/PDFSnS/Configurations/." "$appdata/Configurations/"
+  cp -r "$root/src/PDFSnS/Configurations/." "$appdata/Configurations/"
 fi
 echo "installed to $dest; application data in $appdata"
