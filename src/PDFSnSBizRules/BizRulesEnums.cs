@@ -20,4 +20,37 @@ namespace PDFSnSBizRules
         Trial,
         TrialExpire
     }
+
+    /// <summary>
+    /// Settings of a printer PDF profile (PrinterProfileManager), kept in the registry as ints.
+    /// </summary>
+    public enum PageLayout
+    {
+        SinglePage
+    }
+
+    public enum PageMode
+    {
+        Normal
+    }
+
+    public enum DocumentCompression
+    {
+        Flat
+    }
+
+    public enum ImageCompression
+    {
+        Flat
+    }
+
+    public enum JPEGQuality
+    {
+        _50
+    }
+
+    public enum PDFVersion
+    {
+        v1_4
+    }
 }

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using PDFSnSLicenseManager;
+using static PDFSnSBizRules.PDFSnSLicenseManager;
 using PDFSnS;
 
 namespace PDFSnSBizRules

@@ -15,6 +15,9 @@ namespace PDFSnSBizRules
 
     using PDFSnSLib;
     using PDFSnSLib.Policy;
+    using SignatureField = PDFSnSLib.SignatureField;
+    using Size = System.Drawing.Size;
+    using Font = System.Drawing.Font;
 
     #endregion
 
@@ -1141,7 +1144,7 @@ namespace PDFSnSBizRules
                                 Image img = wacomForm.GetSignatureImage();
 
                                 // fit the image to display rectangle
-                                sigImg = PDFUtils.ScaleBitmap(new Bitmap((int)field.BorderPosition.Width, (int)field.BorderPosition.Height), img);
+                                sigImg = PDFUtils.ScaleBitmap(new Bitmap((int)field.BorderPosition.Width, (int)field.BorderPosition.Height), (Bitmap)img);
                                 // The cached tablet image uses the border rectangle for its
                                 // bounds, unlike file and base64 images, whose bounds come from
                                 // the field position.

@@ -6,6 +6,7 @@ using System.IO;
 using PDFSnS;
 using PDFSnS.XML;
 using PDFSnSLib;
+using SignatureField = PDFSnS.XML.SignatureField;
 
 namespace PDFSnSBizRules
 {
@@ -172,7 +173,7 @@ namespace PDFSnSBizRules
                 PDFSnS.XML.SealingSettingsMechanism encryptionType = preferences.SealingSettings.Mechanism;
                 switch (encryptionType)
                 {
-                    case PDFSnS.XML.SealingSettingsMechanism.Passwordbased:
+                    case PDFSnS.XML.SealingSettingsMechanism.PasswordBased:
                         returnVal |= CheckPasswordBasedEncryption(preferences.SealingSettings.PasswordBased);
                         break;
 

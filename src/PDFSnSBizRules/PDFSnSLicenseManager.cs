@@ -15,6 +15,7 @@ using NLog;
 using NLog.Config;
 
 using SSCProt;
+using BasePDF.LicensingService;
 using PDFSnS;
 using XML = PDFSnS.XML;
 

@@ -25,6 +25,9 @@ using DevComponents.DotNetBar;
 
 using MessageBox = System.Windows.Forms.MessageBox;
 using DotNetBarMsgBox = DevComponents.DotNetBar.MessageBoxEx;
+using Size = System.Drawing.Size;
+using Font = System.Drawing.Font;
+using Signer = PDFSnSLib.Signer;
 using NLog;
 
 namespace PDFSnSBizRules

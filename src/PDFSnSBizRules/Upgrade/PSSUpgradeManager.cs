@@ -1,4 +1,5 @@
 using PDFSnS;
+using BasePDF.UpgradeService;
 using System;
 using System.IO;
 using System.Net;
