@@ -83,7 +83,7 @@ namespace PDFSnS
 
         public void Stop()
         {
-            DialogResult = DialogResult.OK;
+            if (DialogResult != DialogResult.Cancel) DialogResult = DialogResult.OK;
             this.Close();
         }
 

@@ -471,7 +471,7 @@ namespace PDFSnS
                 ulong FreeBytesAvailable, TotalNumberOfBytes, TotalNumberOfFreeBytes;
                 string dirName = Path.GetPathRoot(_destinationPath);
                 if (dirName.Length > 0)
-                    dirName = dirName.Substring(0, 2);//two letter string to satisfy the function
+                    dirName = dirName.Substring(0, Math.Min(2, dirName.Length));//two letter string to satisfy the function
                 else
                     return;
 
