@@ -1,12 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using Org.BouncyCastle.Asn1;
 using Org.BouncyCastle.Asn1.X509;
 using Org.BouncyCastle.Crypto;
 using Org.BouncyCastle.Crypto.Generators;
 using Org.BouncyCastle.Crypto.Operators;
+using Org.BouncyCastle.Crypto.Parameters;
 using Org.BouncyCastle.Math;
 using Org.BouncyCastle.Pkcs;
 using Org.BouncyCastle.Security;
@@ -16,7 +18,9 @@ namespace PDFSnS.Tests
 {
     /// <summary>
     /// Makes test certificates with BouncyCastle (Mono 6.8 has no CertificateRequest) and puts
-    /// them into Mono's per-user stores; Dispose takes out what was put in.
+    /// them into Mono's per-user stores; Dispose takes out what was put in. Mono's X509Store.Add
+    /// keeps no private key: as certmgr -importKey does, the key goes into the key container Mono's
+    /// store looks up for the certificate (named by the hash of its to-be-signed part).
     /// </summary>
     public sealed class TestCertificates : IDisposable
     {
@@ -30,7 +34,7 @@ namespace PDFSnS.Tests
         }
 
         private static readonly SecureRandom Random = new SecureRandom();
-        private readonly List<KeyValuePair<StoreName, X509Certificate2>> _added = new List<KeyValuePair<StoreName, X509Certificate2>>();
+        private readonly List<KeyValuePair<StoreName, Made>> _added = new List<KeyValuePair<StoreName, Made>>();
 
         /// <summary>
         /// keyUsage: a KeyUsage bit mask or -1 for none; issuer null makes it self-signed.
@@ -40,7 +44,10 @@ namespace PDFSnS.Tests
         {
             var keyGen = new RsaKeyPairGenerator();
             keyGen.Init(new KeyGenerationParameters(Random, 1024));
-            AsymmetricCipherKeyPair pair = keyGen.GenerateKeyPair();
+            AsymmetricCipherKeyPair pair;
+            do
+                pair = keyGen.GenerateKeyPair();
+            while (!FullLength((RsaPrivateCrtKeyParameters)pair.Private));
 
             var gen = new Org.BouncyCastle.X509.X509V3CertificateGenerator();
             gen.SetSerialNumber(BigInteger.ProbablePrime(64, Random));
@@ -72,20 +79,46 @@ namespace PDFSnS.Tests
         {
             var store = new X509Store(storeName, StoreLocation.CurrentUser);
             store.Open(OpenFlags.ReadWrite);
-            store.Add(storeName == StoreName.My ? made.Cert : new X509Certificate2(made.Cert.RawData));
+            store.Add(made.Cert);
             store.Close();
-            _added.Add(new KeyValuePair<StoreName, X509Certificate2>(storeName, made.Cert));
+            if (made.Cert.HasPrivateKey)
+            {
+                var rsa = new RSACryptoServiceProvider(KeyContainer(made));
+                rsa.ImportParameters(((RSA)made.Cert.PrivateKey).ExportParameters(true));
+                rsa.PersistKeyInCsp = true;
+            }
+            _added.Add(new KeyValuePair<StoreName, Made>(storeName, made));
         }
 
         public void Dispose()
         {
-            foreach (KeyValuePair<StoreName, X509Certificate2> entry in _added)
+            foreach (KeyValuePair<StoreName, Made> entry in _added)
             {
                 var store = new X509Store(entry.Key, StoreLocation.CurrentUser);
                 store.Open(OpenFlags.ReadWrite);
-                store.Remove(entry.Value);
+                store.Remove(entry.Value.Cert);
                 store.Close();
+                if (entry.Value.Cert.HasPrivateKey)
+                    new RSACryptoServiceProvider(KeyContainer(entry.Value)) { PersistKeyInCsp = false }.Clear();
             }
+        }
+
+        /// <summary>
+        /// Mono pads the private values to full length when it hands a stored key to its TLS
+        /// library, which refuses the leading zero bytes that gives: keep keys without them.
+        /// </summary>
+        private static bool FullLength(RsaPrivateCrtKeyParameters key)
+        {
+            int half = key.P.ToByteArrayUnsigned().Length;
+            return key.Exponent.ToByteArrayUnsigned().Length == key.Modulus.ToByteArrayUnsigned().Length
+                   && key.DP.ToByteArrayUnsigned().Length == half && key.DQ.ToByteArrayUnsigned().Length == half
+                   && key.QInv.ToByteArrayUnsigned().Length == half && key.Q.ToByteArrayUnsigned().Length == half;
+        }
+
+        private static CspParameters KeyContainer(Made made)
+        {
+            byte[] hash = DigestUtilities.CalculateDigest("SHA256", made.BcCert.GetTbsCertificate());
+            return new CspParameters { KeyContainerName = BitConverter.ToString(hash).Replace("-", "") };
         }
     }
 }
