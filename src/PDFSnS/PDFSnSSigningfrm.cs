@@ -9,6 +9,7 @@ using System.ComponentModel;
 using PDFSnSLib;
 using PDFSnS;
 using PDFSnS.XML;
+using SignatureAppearance = PDFSnS.XML.SignatureAppearance;
 
 namespace PDFSnS
 {
@@ -780,7 +781,7 @@ namespace PDFSnS
             // validation then blocks saving.
             foreach (PDFSnSBizRules.X509CertExt x509CertExt in cmbSignerCert.Items)
             {
-                if (defaultSignerAlias.Type == DefaultSignerAliasType.SIMPLE_NAME)
+                if (defaultSignerAlias.Type == DefaultSignerAliasType.CERTALIAS)
                 {
                     if (string.Equals(defaultSignerAlias.Value, x509CertExt.X509Certificate2.GetNameInfo(X509NameType.SimpleName, false)))
                     {
@@ -1019,7 +1020,7 @@ namespace PDFSnS
                 // matching appearance.
                 foreach (Field field in SigningSettings.PDFSignatureSettings.SignatureAppearances.Appearances[cmbSigAppearance.SelectedIndex].Fields)
                 {
-                    if (field.Type == FieldType.Text)
+                    if (field.Type == FieldType.TEXT)
                     {
                         switch (field.Name)
                         {
