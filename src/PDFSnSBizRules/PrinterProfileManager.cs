@@ -255,7 +255,7 @@ namespace PDFSnSBizRules
         /// </summary>
         private static RegistrySecurity GetRegistryManipulationRights()
         {
-            string windowUsername = Environment.UserDomainName + "\\" + Environment.UserName;
+            string windowUsername = Environment.OSVersion.Platform == PlatformID.Unix ? "CREATOR OWNER" : Environment.UserDomainName + "\\" + Environment.UserName;
 
             // Get all rights for current user to manipulate with registry
             RegistrySecurity security = new RegistrySecurity();
@@ -344,6 +344,7 @@ namespace PDFSnSBizRules
                 // Writes _profileCount as it stands after AddProfile; the caller sets it to 0
                 // first so the saved count is 1.
                 SaveProfiles();
+                _profiles.Clear();
                 return true;
             }
             catch (Exception exc)
