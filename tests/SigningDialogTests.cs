@@ -108,8 +108,9 @@ namespace PDFSnS.Tests
                     ListBox fields = Get<ListBox>(form, "lstNewSigField"), pages = Get<ListBox>(form, "lstPageSelection");
                     fields.SelectedIndex = 5;
                     pages.ClearSelected();
-                    pages.SetSelected(4, true);
                     pages.SetSelected(5, true);
+                    Get<CheckBox>(form, "chkCertifySig").Checked = true;
+                    Get<ComboBox>(form, "cmbCertifySig").SelectedIndex = 1;
                     Get<ComboBox>(form, "cmbSigningReason").Text = "I have reviewed this document";
                     Get<TextBox>(form, "txtSigningLocation").Text = "Lab";
                     Get<TextBox>(form, "txtContactInfo").Text = "signer@example.org";
@@ -126,8 +127,9 @@ namespace PDFSnS.Tests
             Assert.Equal(CreateNewFieldUse.Preferred, field.CreateNewField.Use);
             Assert.Equal("Page 1 margin", field.CreateNewField.Default);
             Assert.Equal(PageType.any, field.CreateNewField.PreferredSignatures[0].SignOnPages.PageType);
-            Assert.Equal("2,3", field.CreateNewField.PreferredSignatures[0].SignOnPages.PageNos);
-            Assert.False(field.CertifiedSignatures.Enabled);
+            Assert.Equal("3,", field.CreateNewField.PreferredSignatures[0].SignOnPages.PageNos);
+            Assert.True(field.CertifiedSignatures.Enabled);
+            Assert.Equal(Allow.ONLFORMFILL, field.CertifiedSignatures.Allow);
             Assert.Equal("I have reviewed this document", s.PDFSignatureSettings.Signature.DefaultAdditionalInfo.Reason);
             Assert.Equal("Lab", s.PDFSignatureSettings.Signature.DefaultAdditionalInfo.Location);
             Assert.Equal("signer@example.org", s.PDFSignatureSettings.Signature.DefaultAdditionalInfo.ContactInfo);
