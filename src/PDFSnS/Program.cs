@@ -27,6 +27,27 @@ namespace PDFSnS
             PDFSnSLicenseManager licenseManager = new PDFSnSLicenseManager(config);
             if (licenseManager.ValidateLicense(true, "<PRODUCT_CODE>"))
             {
+                PDFSnSSigningfrm signingForm;
+                try
+                {
+                    signingForm = new PDFSnSSigningfrm(PreferencesSingleton.Instance.Preferences.SigningSettings, true);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message, PDFUtils.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
+
+                if (args.Length > 0)
+                {
+                    signingForm.FileName = args[0];
+                    signingForm.Tag = args[0];
+                    signingForm.PageCount = PDFUtils.GetPageCount(args[0]);
+                    signingForm.sigFields = PDFUtils.EnumerateSignatureFields(args[0]);
+                }
+
+                if (signingForm.ShowDialog() == DialogResult.OK)
+                    PreferencesSingleton.Instance.Save();
             }
         }
     }
