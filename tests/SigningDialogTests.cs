@@ -10,13 +10,20 @@ using PDFSnS.XML;
 using PDFSnSBizRules;
 using PdfDocument = PDFSnSLib.PdfDocument;
 using Xunit;
+using KeyUsage = Org.BouncyCastle.Asn1.X509.KeyUsage;
 
 namespace PDFSnS.Tests
 {
     public class SigningDialogTests : IDisposable
     {
-        SigningTestCertificates _cert = new SigningTestCertificates("PDFSnS Test Signer");
+        TestCertificates _cert = new TestCertificates();
+        readonly TestCertificates.Made _signer = TestCertificates.Make("CN=PDFSnS Test Signer", KeyUsage.DigitalSignature | KeyUsage.NonRepudiation);
         readonly PSSLanguageManager PLM = PSSLanguageManager.Instance;
+
+        public SigningDialogTests()
+        {
+            _cert.Add(_signer);
+        }
 
         public void Dispose()
         {
@@ -134,7 +141,7 @@ namespace PDFSnS.Tests
             Assert.Equal("Lab", s.PDFSignatureSettings.Signature.DefaultAdditionalInfo.Location);
             Assert.Equal("signer@example.org", s.PDFSignatureSettings.Signature.DefaultAdditionalInfo.ContactInfo);
             Assert.Equal(DefaultSignerAliasType.THUMBPRINT, s.Signer.DefaultSignerAlias.Type);
-            Assert.Equal(_cert.Certificate.Thumbprint, s.Signer.DefaultSignerAlias.Value);
+            Assert.Equal(_signer.Cert.Thumbprint, s.Signer.DefaultSignerAlias.Value);
             File.Delete(pdf);
         }
 
