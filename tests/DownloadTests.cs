@@ -80,9 +80,9 @@ namespace PDFSnS.Tests
             {
                 string destination = TempFile();
                 var dm = NewManager(server.DownloadURL, destination);
-                var form = new RecordingProgressForm();
+                RecordingProgressForm form = null;
 
-                ModalDialogs.Answer(() => dm.DownloadFileShowProgressCustomForm(form), f => { });
+                ModalDialogs.Answer(() => DialogThreadEvents.Run(() => dm.DownloadFileShowProgressCustomForm(form = new RecordingProgressForm())), f => { });
 
                 Assert.True(dm.DownloadedSuccessful);
                 Assert.True(form.Stopped);
@@ -101,7 +101,7 @@ namespace PDFSnS.Tests
                 string destination = TempFile();
                 var dm = NewManager("http://127.0.0.1:" + server.Port + "/setup.exe", destination);
 
-                ModalDialogs.Answer(() => dm.DownloadFileShowProgressDef(), form =>
+                ModalDialogs.Answer(() => DialogThreadEvents.Run(dm.DownloadFileShowProgressDef), form =>
                     Click(form, form is DefaultProgressbarForm ? PSSLanguageManager.Instance["BTN_CANCEL"] : "Yes"));
 
                 Assert.True(dm.DownloadCancelled);
@@ -118,7 +118,7 @@ namespace PDFSnS.Tests
                 string destination = TempFile();
                 var dm = NewManager("http://127.0.0.1:" + server.Port + "/setup.exe", destination);
 
-                ModalDialogs.Answer(() => dm.DownloadFileShowProgressDef(), form => { });
+                ModalDialogs.Answer(() => DialogThreadEvents.Run(dm.DownloadFileShowProgressDef), form => { });
 
                 Assert.False(dm.DownloadedSuccessful);
                 File.Delete(destination);
@@ -168,6 +168,46 @@ namespace PDFSnS.Tests
             public void InterruptAndAbort(string errorString) { DialogResult = DialogResult.Cancel; }
             public void Increment(int incValue) { }
             public void SetValue(int progressPercentage) { LastValue = progressPercentage; }
+        }
+
+        /// <summary>
+        /// Runs code that downloads behind a dialog so that the WebClient's events come back to this
+        /// dialog thread, as they do in the program. Mono's WindowsFormsSynchronizationContext posts
+        /// to the thread that made the process's first control: in a test run, an earlier test's
+        /// finished dialog thread.
+        /// </summary>
+        internal sealed class DialogThreadEvents : SynchronizationContext
+        {
+            private readonly Control _control = new Control();
+
+            private DialogThreadEvents()
+            {
+                _control.CreateControl();
+            }
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                _control.BeginInvoke(d, new object[] { state });
+            }
+
+            public override void Send(SendOrPostCallback d, object state)
+            {
+                _control.Invoke(d, new object[] { state });
+            }
+
+            public static void Run(Action code)
+            {
+                WindowsFormsSynchronizationContext.AutoInstall = false;
+                try
+                {
+                    SetSynchronizationContext(new DialogThreadEvents());
+                    code();
+                }
+                finally
+                {
+                    WindowsFormsSynchronizationContext.AutoInstall = true;
+                }
+            }
         }
 
         /// <summary>

@@ -19,7 +19,9 @@ namespace PDFSnS.Tests
 
         public UpgradeServerProcess(string latestVersion, long latestBuild)
         {
-            ServedFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".exe");
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            ServedFile = Path.Combine(folder, Guid.NewGuid().ToString("N") + ".exe");
             var content = new byte[300000];
             new Random(8).NextBytes(content);
             File.WriteAllBytes(ServedFile, content);
@@ -57,7 +59,7 @@ namespace PDFSnS.Tests
             if (!_process.HasExited)
                 _process.Kill();
             _process.WaitForExit();
-            File.Delete(ServedFile);
+            Directory.Delete(Path.GetDirectoryName(ServedFile), true);
         }
     }
 }

@@ -311,6 +311,68 @@ namespace PDFSnSBizRules.Upgrade
 
         public void Run()
         {
+            PSSUpgradeManager manager = _CheckForUpdateForm.UpgradeManager;
+            string upgradeMessage = "";
+            string downloadURL = "";
+            long upgradeId = 0;
+            long returnCode;
+            bool hasUpgrade = false;
+
+            try
+            {
+                UpgradeService service = new UpgradeService();
+                service.Url = manager.UpgradeWebServiceLink;
+
+                System.Xml.XmlDocument config = new System.Xml.XmlDocument();
+                config.Load(PDFUtils.PDFSnSAppDataPath + "Configurations\\PSSPreferences.xml");
+                PDFSnS.XML.ConnectionSettings settings = (PDFSnS.XML.ConnectionSettings)new System.Xml.Serialization.XmlSerializer(typeof(PDFSnS.XML.ConnectionSettings)).Deserialize(
+                    new System.Xml.XmlNodeReader(config.SelectSingleNode("/PDFSnSPreferences/ConnectionSettings")));
+                // The IE type keeps the system proxy the service uses by default.
+                if (settings.UseProxy && settings.Proxy.Type != PDFSnS.XML.ProxyType.IE)
+                {
+                    PDFSnS.XML.CustomSettings custom = settings.Proxy.CustomSettings;
+                    WebProxy proxy = new WebProxy(custom.Address, custom.Port);
+                    proxy.BypassProxyOnLocal = custom.ByPassProxy;
+                    if (custom.Authentication.Enabled)
+                    {
+                        proxy.UseDefaultCredentials = false;
+                        proxy.Credentials = new NetworkCredential(custom.Authentication.UserId, custom.Authentication.Password);
+                    }
+                    service.Proxy = proxy;
+                }
+
+                hasUpgrade = service.HasUpgrade("PDF Sign&Seal", manager.PSSVersion, manager.PSSBuild, manager.MachineFingerPrint, manager.UserName,
+                    manager.LicenseSerialNumber, manager.CompanyName, manager.IPAddress, out upgradeMessage, out downloadURL, out upgradeId, out returnCode);
+            }
+            catch (WebException e)
+            {
+                // 213: the server could not be reached at all (Internet connection or proxy
+                // settings); 212: it was reached but the exchange failed.
+                returnCode = (e.Status == WebExceptionStatus.ConnectFailure || e.Status == WebExceptionStatus.NameResolutionFailure ||
+                    e.Status == WebExceptionStatus.ProxyNameResolutionFailure) ? 213 : 212;
+                upgradeMessage = e.Message;
+            }
+            catch (Exception e)
+            {
+                // 214: no valid answer, such as a SOAP fault or a reply that is not the service's.
+                returnCode = 214;
+                upgradeMessage = e.Message;
+            }
+
+            if (_StopThread.WaitOne(0))
+            {
+                _ThreadStopped.Set();
+                return;
+            }
+
+            _CheckForUpdateForm.HasUpgrade = hasUpgrade;
+            _CheckForUpdateForm.WebServiceUpgradeMessage = upgradeMessage;
+            _CheckForUpdateForm.DownloadURL = downloadURL;
+            _CheckForUpdateForm.UpgradeID = upgradeId;
+            _CheckForUpdateForm.ReturnCode = returnCode;
+            _ThreadStopped.Set();
+
+            _CheckForUpdateForm.BeginInvoke(new MethodInvoker(delegate { _CheckForUpdateForm.DialogResult = DialogResult.OK; }));
         }
     }
 }
