@@ -23,7 +23,7 @@ namespace PDFSnSBizRules
             this.lblAddress = new System.Windows.Forms.Label();
             this.txtAddress = new System.Windows.Forms.TextBox();
             this.lblPort = new System.Windows.Forms.Label();
-            this.numPort = new System.Windows.Forms.NumericUpDown();
+            this.txtPort = new System.Windows.Forms.TextBox();
             this.chkByPass = new System.Windows.Forms.CheckBox();
             this.chkAuthentication = new System.Windows.Forms.CheckBox();
             this.lblUserId = new System.Windows.Forms.Label();
@@ -32,7 +32,6 @@ namespace PDFSnSBizRules
             this.txtPassword = new System.Windows.Forms.TextBox();
             this.btnOK = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();
-            ((System.ComponentModel.ISupportInitialize)(this.numPort)).BeginInit();
             this.SuspendLayout();
             // 
             // chkUseProxy
@@ -86,17 +85,12 @@ namespace PDFSnSBizRules
             this.lblPort.Size = new System.Drawing.Size(86, 13);
             this.lblPort.TabIndex = 5;
             // 
-            // numPort
+            // txtPort
             // 
-            this.numPort.Location = new System.Drawing.Point(140, 115);
-            this.numPort.Maximum = new decimal(new int[] {
-            65535,
-            0,
-            0,
-            0});
-            this.numPort.Name = "numPort";
-            this.numPort.Size = new System.Drawing.Size(80, 20);
-            this.numPort.TabIndex = 6;
+            this.txtPort.Location = new System.Drawing.Point(140, 115);
+            this.txtPort.Name = "txtPort";
+            this.txtPort.Size = new System.Drawing.Size(80, 20);
+            this.txtPort.TabIndex = 6;
             // 
             // chkByPass
             // 
@@ -177,7 +171,7 @@ namespace PDFSnSBizRules
             this.Controls.Add(this.lblUserId);
             this.Controls.Add(this.chkAuthentication);
             this.Controls.Add(this.chkByPass);
-            this.Controls.Add(this.numPort);
+            this.Controls.Add(this.txtPort);
             this.Controls.Add(this.lblPort);
             this.Controls.Add(this.txtAddress);
             this.Controls.Add(this.lblAddress);
@@ -191,7 +185,6 @@ namespace PDFSnSBizRules
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Load += new System.EventHandler(this.PDFSnSLicenseProxyFrm_Load);
-            ((System.ComponentModel.ISupportInitialize)(this.numPort)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -205,7 +198,7 @@ namespace PDFSnSBizRules
         private System.Windows.Forms.Label lblAddress;
         private System.Windows.Forms.TextBox txtAddress;
         private System.Windows.Forms.Label lblPort;
-        private System.Windows.Forms.NumericUpDown numPort;
+        private System.Windows.Forms.TextBox txtPort;
         private System.Windows.Forms.CheckBox chkByPass;
         private System.Windows.Forms.CheckBox chkAuthentication;
         private System.Windows.Forms.Label lblUserId;

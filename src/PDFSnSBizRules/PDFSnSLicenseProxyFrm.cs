@@ -40,7 +40,7 @@ namespace PDFSnSBizRules
             if (custom != null)
             {
                 txtAddress.Text = custom.Address;
-                numPort.Value = custom.Port;
+                txtPort.Text = custom.Port.ToString();
                 chkByPass.Checked = custom.ByPassProxy;
                 if (custom.Authentication != null)
                 {
@@ -56,7 +56,7 @@ namespace PDFSnSBizRules
         {
             rbIE.Enabled = rbCustom.Enabled = chkUseProxy.Checked;
             bool custom = chkUseProxy.Checked && rbCustom.Checked;
-            txtAddress.Enabled = numPort.Enabled = chkByPass.Enabled = chkAuthentication.Enabled = custom;
+            txtAddress.Enabled = txtPort.Enabled = chkByPass.Enabled = chkAuthentication.Enabled = custom;
             txtUserId.Enabled = txtPassword.Enabled = custom && chkAuthentication.Checked;
         }
 
@@ -77,6 +77,14 @@ namespace PDFSnSBizRules
 
         private void btnOK_Click(object sender, EventArgs e)
         {
+            int port = 0;
+            if (rbCustom.Checked && !int.TryParse(txtPort.Text, out port))
+            {
+                MessageBox.Show(PLM["PROXY_MSG_INVALID_PORT"], PLM["MSG_TITLE"], MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                txtPort.Focus();
+                return;
+            }
+
             ConnectionSettings settings = PreferencesSingleton.Instance.Preferences.ConnectionSettings;
             settings.UseProxy = chkUseProxy.Checked;
             if (settings.Proxy == null)
@@ -89,7 +97,7 @@ namespace PDFSnSBizRules
             {
                 CustomSettings custom = new CustomSettings();
                 custom.Address = txtAddress.Text;
-                custom.Port = (int)numPort.Value;
+                custom.Port = port;
                 custom.ByPassProxy = chkByPass.Checked;
                 custom.Authentication = new Authentication();
                 custom.Authentication.Enabled = chkAuthentication.Checked;
