@@ -65,9 +65,9 @@ namespace PDFSnS.Tests
                 seen.Add(form.GetType().Name);
                 Assert.IsType<PDFSnSReleaseCopyProtectionFrm>(form);
                 Assert.False(Find(form, "lblContinue").Enabled);
+                Assert.False(Find(form, "imgContinue").Enabled);
                 Assert.Contains(PSSLanguageManager.Instance["RCP_LBL_TRIAL_LICENSE_EXPIRED_PART_I"], Find(form, "lblTrialLicense").Text);
                 Assert.Equal("Trial used: 45 days", Find(form, "lblUsageLeft").Text);
-                Click(Find(form, "lblContinue"));
                 Click(Find(form, "BTN_X"));
             });
 
