@@ -22,7 +22,7 @@ namespace PDFSnSBizRules.STUTablet
         {
             InitializeComponent();
             Text = PLM["DLG_WACOM_TITLE"];
-            btnOk.Text = PLM["BTN_OK"];
+            btnOk.Text = PLM["CSA_BTN_OK"];
             btnClear.Text = PLM["BTN_CLEAR"];
             btnCancel.Text = PLM["BTN_CANCEL"];
             _tablet.onPenData += tablet_PenData;
