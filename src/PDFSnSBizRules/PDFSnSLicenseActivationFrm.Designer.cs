@@ -78,7 +78,7 @@ namespace PDFSnSBizRules
 
         #endregion
 
-        private System.Windows.Forms.Label lblLicense;
+        protected System.Windows.Forms.Label lblLicense;
         private System.Windows.Forms.TextBox txtLicense;
         private System.Windows.Forms.Button btnOK;
         private System.Windows.Forms.Button btnCancel;

@@ -8,7 +8,7 @@ namespace PDFSnSBizRules
     /// </summary>
     public partial class PDFSnSLicenseActivationFrm : Form
     {
-        PSSLanguageManager PLM = PSSLanguageManager.Instance;
+        protected PSSLanguageManager PLM = PSSLanguageManager.Instance;
 
         public string License
         {

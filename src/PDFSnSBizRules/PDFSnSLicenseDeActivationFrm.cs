@@ -1,27 +1,17 @@
-using System.Windows.Forms;
 using PDFSnS;
 
 namespace PDFSnSBizRules
 {
     /// <summary>
-    /// Asks for the serial number of a manually activated license that is being deactivated.
+    /// Asks for the serial number of a manually activated license that is being deactivated: the
+    /// serial number dialog with the deactivation texts.
     /// </summary>
-    public partial class PDFSnSLicenseDeActivationFrm : Form
+    public class PDFSnSLicenseDeActivationFrm : PDFSnSLicenseActivationFrm
     {
-        PSSLanguageManager PLM = PSSLanguageManager.Instance;
-
-        public string License
-        {
-            get { return txtLicense.Text; }
-        }
-
         public PDFSnSLicenseDeActivationFrm()
         {
-            InitializeComponent();
             this.Text = PLM["PSS_LDP_MAIN_TITLE"];
             this.lblLicense.Text = PLM["PSS_LDP_LBL_SERIAL_NUMBER"];
-            this.btnOK.Text = PLM["CSA_BTN_OK"];
-            this.btnCancel.Text = PLM["BTN_CANCEL"];
         }
     }
 }
