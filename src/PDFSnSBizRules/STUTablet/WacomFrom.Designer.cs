@@ -92,7 +92,6 @@ namespace PDFSnSBizRules.STUTablet
             this.Name = "WacomFrom";
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.WacomFrom_FormClosed);
             ((System.ComponentModel.ISupportInitialize)(this.picSignature)).EndInit();
             this.ResumeLayout(false);
 

@@ -1,22 +1,20 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using wgssSTU;
+using SignatureTabletDevice;
 
 namespace PDFSnSBizRules.STUTablet
 {
     /// <summary>
-    /// Captures a handwritten signature on the Wacom STU tablet: the pen's strokes are drawn into
+    /// Captures a handwritten signature on the signature tablet: the pen's strokes are drawn into
     /// an image of the size SetWacomBG gives.
     /// </summary>
     public partial class WacomFrom : Form
     {
         PDFSnS.PSSLanguageManager PLM = PDFSnS.PSSLanguageManager.Instance;
 
-        private readonly Tablet _tablet = new Tablet();
-        private ICapability _capability;
+        private readonly SignatureTablet _tablet = new SignatureTablet();
         private Bitmap _signature;
-        private Point? _lastPoint;
 
         public WacomFrom()
         {
@@ -25,23 +23,12 @@ namespace PDFSnSBizRules.STUTablet
             btnOk.Text = PLM["CSA_BTN_OK"];
             btnClear.Text = PLM["BTN_CLEAR"];
             btnCancel.Text = PLM["BTN_CANCEL"];
-            _tablet.onPenData += tablet_PenData;
+            _tablet.Stroke += tablet_Stroke;
         }
 
-        /// <summary>
-        /// Connects to the first tablet attached; false when there is none.
-        /// </summary>
         public bool IsDeviceConnected()
         {
-            var usbDevices = new UsbDevices();
-            if (usbDevices.Count == 0)
-            {
-                return false;
-            }
-
-            _tablet.usbConnect(usbDevices[0], true);
-            _capability = _tablet.getCapability();
-            return true;
+            return _tablet.IsAttached();
         }
 
         public void SetWacomBG(Size size)
@@ -65,39 +52,22 @@ namespace PDFSnSBizRules.STUTablet
                 g.Clear(Color.White);
             }
 
-            _lastPoint = null;
             picSignature.Invalidate();
         }
 
-        /// <summary>
-        /// Tablet units are scaled to the image; a stroke runs while the pen touches (sw 1).
-        /// </summary>
-        private void tablet_PenData(IPenData penData)
+        private void tablet_Stroke(PointF from, PointF to)
         {
-            var point = new Point(
-                penData.x * _signature.Width / _capability.tabletMaxX,
-                penData.y * _signature.Height / _capability.tabletMaxY);
-            if (penData.sw != 0 && _lastPoint != null)
+            using (Graphics g = Graphics.FromImage(_signature))
             {
-                using (Graphics g = Graphics.FromImage(_signature))
-                {
-                    g.DrawLine(Pens.Black, _lastPoint.Value, point);
-                }
-
-                picSignature.Invalidate();
+                g.DrawLine(Pens.Black, from.X * _signature.Width, from.Y * _signature.Height, to.X * _signature.Width, to.Y * _signature.Height);
             }
 
-            _lastPoint = penData.sw != 0 ? point : (Point?)null;
+            picSignature.Invalidate();
         }
 
         private void btnClear_Click(object sender, EventArgs e)
         {
             ClearSignature();
-        }
-
-        private void WacomFrom_FormClosed(object sender, FormClosedEventArgs e)
-        {
-            _tablet.disconnect();
         }
     }
 }
