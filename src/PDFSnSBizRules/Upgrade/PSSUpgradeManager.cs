@@ -323,10 +323,7 @@ namespace PDFSnSBizRules.Upgrade
                 UpgradeService service = new UpgradeService();
                 service.Url = manager.UpgradeWebServiceLink;
 
-                System.Xml.XmlDocument config = new System.Xml.XmlDocument();
-                config.Load(PDFUtils.PDFSnSAppDataPath + "Configurations\\PSSPreferences.xml");
-                PDFSnS.XML.ConnectionSettings settings = (PDFSnS.XML.ConnectionSettings)new System.Xml.Serialization.XmlSerializer(typeof(PDFSnS.XML.ConnectionSettings)).Deserialize(
-                    new System.Xml.XmlNodeReader(config.SelectSingleNode("/PDFSnSPreferences/ConnectionSettings")));
+                PDFSnS.XML.ConnectionSettings settings = PreferencesSingleton.Instance.Preferences.ConnectionSettings;
                 // The IE type keeps the system proxy the service uses by default.
                 if (settings.UseProxy && settings.Proxy.Type != PDFSnS.XML.ProxyType.IE)
                 {
