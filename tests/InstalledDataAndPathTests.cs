@@ -41,12 +41,13 @@ namespace PDFSnS.Tests
             BrandingInfo branding = BrandingInfo.Instance;
             Assert.Equal("Dallanix", branding.CompanyName);
             Assert.Equal("http://localhost/", branding.WebSiteLink);
+            Assert.Equal("http://localhost/order", branding.OrderingInformnation);
 
             string otherInstall = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
             Directory.CreateDirectory(otherInstall + "/Branding");
             using (var writer = new ResourceWriter(otherInstall + "/Branding/Branding.dll"))
             {
-                writer.AddResource("OrderingInformation", "http://localhost/order");
+                writer.AddResource("OrderingInformation", "http://localhost/other-order");
                 writer.AddResource("SomethingElse", "ignored");
                 writer.AddResource("Brand", true);
             }
@@ -57,7 +58,7 @@ namespace PDFSnS.Tests
                 try
                 {
                     var other = new BrandingInfo();
-                    Assert.Equal("http://localhost/order", other.OrderingInformnation);
+                    Assert.Equal("http://localhost/other-order", other.OrderingInformnation);
                     Assert.True(other.Brand);
                     Assert.Null(other.CompanyName);
                 }
