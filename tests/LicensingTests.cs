@@ -174,6 +174,27 @@ namespace PDFSnS.Tests
         }
 
         [Fact]
+        public void AFailedRegistrationLeavesTheExpiredTrialInvalid()
+        {
+            var manager = new PDFSnSLicenseManager(new LoggingConfiguration());
+            Assert.False(manager.ValidateLicense(false, ProductCode));
+
+            bool registered = ModalDialogs.Answer(() => manager.RegisterProduct(), form =>
+            {
+                if (form is PDFSnSLicenseActivationFrm)
+                {
+                    Find(form, "txtLicense").Text = "ABCDE-FGHIJ-KLMNO-PQ";
+                    Click(Find(form, "btnOK"));
+                }
+                else
+                    form.Close();
+            });
+
+            Assert.False(registered);
+            Assert.False(manager.ValidateLicense(false, ProductCode));
+        }
+
+        [Fact]
         public void AKeyFileIsUsedWithoutTheSerialDialogAndItsFailureOffersTheExpiredDialog()
         {
             string keyFile = PDFUtils.PDFSnSAppDataPath + "License\\snofile.enc";

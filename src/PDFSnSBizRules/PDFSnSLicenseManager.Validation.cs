@@ -20,6 +20,8 @@ namespace PDFSnSBizRules
         {
             _logger.Info("Validating the license file.");
             _validating = true;
+            // An earlier registration attempt must not let an expired trial pass this check.
+            RegisteringProduct = false;
             int returnCode = -1;
             bool result = false;
 
