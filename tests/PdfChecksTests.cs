@@ -126,5 +126,30 @@ namespace PDFSnS.Tests
             Assert.Equal("Blank", Assert.Single(fields).Name);
             File.Delete(pdf);
         }
+
+        [Fact]
+        public void CancelOnThePasswordPromptAndAFileThatIsNoPdfEndTheirChecks()
+        {
+            string pdf = MakePdf(1, true, "user", "owner");
+            string text = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
+            File.WriteAllText(text, "not a PDF");
+            var prompts = new List<string>();
+            Action<System.Windows.Forms.Form> cancel = form =>
+            {
+                prompts.Add(form.GetType().Name);
+                form.CancelButton.PerformClick();
+            };
+
+            Assert.Throws<Exception>(() => ModalDialogs.Answer(() => PDFUtils.GetPageCount(pdf), cancel, 20));
+            Assert.Throws<Exception>(() => ModalDialogs.Answer(() => PDFUtils.EnumerateSignatureFields(pdf), cancel, 20));
+            Assert.Throws<Exception>(() => ModalDialogs.Answer(() => PDFUtils.GetPageCount(text), form =>
+            {
+                prompts.Add(form.GetType().Name);
+                form.AcceptButton.PerformClick();
+            }, 20));
+            Assert.Equal(new[] { "PDFSnSPasswordfrm", "PDFSnSPasswordfrm", "PDFSnSPasswordfrm" }, prompts);
+            File.Delete(pdf);
+            File.Delete(text);
+        }
     }
 }

@@ -31,19 +31,18 @@ namespace PDFSnS
                 try
                 {
                     signingForm = new PDFSnSSigningfrm(PreferencesSingleton.Instance.Preferences.SigningSettings, true);
+                    if (args.Length > 0)
+                    {
+                        signingForm.FileName = args[0];
+                        signingForm.Tag = args[0];
+                        signingForm.PageCount = PDFUtils.GetPageCount(args[0]);
+                        signingForm.sigFields = PDFUtils.EnumerateSignatureFields(args[0]);
+                    }
                 }
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.Message, PDFUtils.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
-                }
-
-                if (args.Length > 0)
-                {
-                    signingForm.FileName = args[0];
-                    signingForm.Tag = args[0];
-                    signingForm.PageCount = PDFUtils.GetPageCount(args[0]);
-                    signingForm.sigFields = PDFUtils.EnumerateSignatureFields(args[0]);
                 }
 
                 if (signingForm.ShowDialog() == DialogResult.OK)

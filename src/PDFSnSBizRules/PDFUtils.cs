@@ -429,7 +429,8 @@ namespace PDFSnSBizRules
                     {
                         try
                         {
-                            fr.ShowDialog();
+                            if (fr.ShowDialog() == DialogResult.Cancel)
+                                break;
                             new PdfReader(pdfFileName, Encoding.ASCII.GetBytes(fr.Password));
                             badPassword = false;
                         }
@@ -445,6 +446,8 @@ namespace PDFSnSBizRules
                                 MessageBox.Show(PLM["DOCPASS_MSG_BOX_INVALID_PASSWORD"], "PDF Sign & Seal", MessageBoxButtons.OK, MessageBoxIcon.Error);
                                 badPassword = true;
                             }
+                            else
+                                throw;
                         }
                     } while (badPassword);
                 }
@@ -456,7 +459,8 @@ namespace PDFSnSBizRules
                 {
                     try
                     {
-                        fr.ShowDialog();
+                        if (fr.ShowDialog() == DialogResult.Cancel)
+                            break;
                         new PdfReader(pdfFileName, Encoding.ASCII.GetBytes(fr.Password));
                         badPassword = false;
                     }
@@ -472,6 +476,8 @@ namespace PDFSnSBizRules
                             MessageBox.Show(PLM["DOCPASS_MSG_BOX_INVALID_PASSWORD"], "PDF Sign & Seal", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             badPassword = true;
                         }
+                        else
+                            throw;
                     }
                 } while (badPassword);
             }
@@ -518,11 +524,11 @@ namespace PDFSnSBizRules
             {
                 try
                 {
-                    // Cancelling the dialog still tries the entered password. The loop ends only
-                    // when a reader opens or an IO error other than a bad password occurs.
+                    // Cancelling the dialog returns no reader. The loop ends only when a reader
+                    // opens or an IO error other than a bad password occurs.
                     if (fr.ShowDialog() == DialogResult.Cancel)
                     {
-                        reader = null;
+                        return null;
                     }
                     reader = new PdfReader(pdfFileName, Encoding.ASCII.GetBytes(fr.Password));
                     badPassword = false;
@@ -539,6 +545,8 @@ namespace PDFSnSBizRules
                         MessageBox.Show(PLM["DOCPASS_MSG_BOX_INVALID_PASSWORD"], "PDF Sign & Seal", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         badPassword = true;
                     }
+                    else
+                        throw;
                 }
             } while (badPassword);
 
