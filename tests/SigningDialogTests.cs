@@ -100,7 +100,7 @@ namespace PDFSnS.Tests
                     Bitmap page = (Bitmap)Get<PictureBox>(form, "picPage").Image;
                     Point[] border = (from x in Enumerable.Range(0, page.Width) from y in Enumerable.Range(0, page.Height)
                                       where page.GetPixel(x, y).ToArgb() == Color.Gray.ToArgb() select new Point(x, y)).ToArray();
-                    Assert.True(border.Min(p => p.X) > page.Width / 2 && border.Min(p => p.Y) > page.Height / 2);
+                    Assert.True(border.Max(p => p.X) < page.Width / 2 && border.Max(p => p.Y) < page.Height / 2);
                     form.Close();
                     return;
                 }
@@ -111,7 +111,6 @@ namespace PDFSnS.Tests
                 form.BeginInvoke((Action)(() =>
                 {
                     certs.SelectedItem = certs.Items.Cast<object>().First(o => o.ToString() == "PDFSnS Test Signer");
-                    Get<Button>(form, "btnPreview").PerformClick();
                     ListBox fields = Get<ListBox>(form, "lstNewSigField"), pages = Get<ListBox>(form, "lstPageSelection");
                     fields.SelectedIndex = 5;
                     pages.ClearSelected();
@@ -121,6 +120,7 @@ namespace PDFSnS.Tests
                     Get<ComboBox>(form, "cmbSigningReason").Text = "I have reviewed this document";
                     Get<TextBox>(form, "txtSigningLocation").Text = "Lab";
                     Get<TextBox>(form, "txtContactInfo").Text = "signer@example.org";
+                    Get<Button>(form, "btnPreview").PerformClick();
                     Get<Button>(form, "btnSignSave").PerformClick();
                 }));
             });
@@ -268,6 +268,37 @@ namespace PDFSnS.Tests
                 Assert.Equal(PLM["SIGNING_ALERT_NO_PAGE_SELECTED"], Get<ErrorProvider>(form, "errProvider").GetError(Get<CheckBox>(form, "chkvisibleSig")));
                 Click(form, "btnCancel");
             });
+            File.Delete(pdf);
+        }
+
+        [Fact]
+        public void OpenPdfStartsTheInstalledProgramOnTheFile()
+        {
+            string pdf = MakePdf(1);
+            string log = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "/" + PDFUtils.CompanyName + "/PDF Sign&Seal/Logs/PDFSnS.log";
+            long logged = File.Exists(log) ? new FileInfo(log).Length : 0;
+            Sign(pdf, form => Click(form, "btnOpenPdf"));
+
+            string started = "";
+            for (int wait = 0; wait < 120 && !started.Contains("Validating the license file."); wait++)
+            {
+                System.Threading.Thread.Sleep(500);
+                using (var stream = new FileStream(log, FileMode.OpenOrCreate, FileAccess.Read, FileShare.ReadWrite))
+                {
+                    stream.Seek(logged, SeekOrigin.Begin);
+                    started = new StreamReader(stream).ReadToEnd();
+                }
+            }
+            foreach (string process in Directory.GetDirectories("/proc").Where(d => char.IsDigit(Path.GetFileName(d)[0])))
+            {
+                try
+                {
+                    if (File.ReadAllText(process + "/cmdline").Contains(pdf))
+                        System.Diagnostics.Process.GetProcessById(int.Parse(Path.GetFileName(process))).Kill();
+                }
+                catch (IOException) { }
+            }
+            Assert.Contains("Validating the license file.", started);
             File.Delete(pdf);
         }
 

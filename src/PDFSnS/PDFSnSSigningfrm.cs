@@ -45,6 +45,7 @@ namespace PDFSnS
         private string fileName;
         private bool childCheked;
         private bool check;
+        private bool _formEnabledChanging;
         private PSSLanguageManager PLM = PSSLanguageManager.Instance;
 
         public List<PDFSnSLib.SignatureField> sigFields
@@ -832,16 +833,31 @@ namespace PDFSnS
         }
 
         /// <summary>
+        /// Mono disables and re-enables the form around every modal window it opens; the
+        /// EnabledChanged handlers below react only to their own control's Enabled.
+        /// </summary>
+        protected override void OnEnabledChanged(EventArgs e)
+        {
+            _formEnabledChanging = true;
+            base.OnEnabledChanged(e);
+            _formEnabledChanging = false;
+        }
+
+        /// <summary>
         /// This re-runs the CheckedChanged logic so the dependent controls also follow the enabled
         /// state.
         /// </summary>
         private void rbBlankSigField_EnabledChanged(object sender, EventArgs e)
         {
+            if (_formEnabledChanging)
+                return;
             rbBlankSigField_CheckedChanged(null, null);
         }
 
         private void rbNewSigField_EnabledChanged(object sender, EventArgs e)
         {
+            if (_formEnabledChanging)
+                return;
             rbNewSigField_CheckedChanged(null, null);
         }
 
@@ -1245,6 +1261,8 @@ namespace PDFSnS
 
         private void lstNewSigField_EnabledChanged(object sender, EventArgs e)
         {
+            if (_formEnabledChanging)
+                return;
             // Enabling selects the first entry, which loads its appearance and pages through
             // SelectedIndexChanged. Disabling clears both selections.
             if (lstNewSigField.Enabled)
@@ -1529,7 +1547,7 @@ namespace PDFSnS
             {
                 // The file name is quoted so a path with spaces stays one argument. btnOpenPdf's
                 // DialogResult Cancel reports the dialog as cancelled.
-                System.Diagnostics.Process.Start(PDFSnSBizRules.PDFUtils.InstallPath + "\\Bin\\PDF Sign&Seal.exe", string.IsNullOrEmpty(fileName) ? "" : "\"" + fileName + "\"");
+                System.Diagnostics.Process.Start(System.IO.Path.Combine(PDFSnSBizRules.PDFUtils.InstallPath, "Bin", "PDF Sign&Seal.exe"), string.IsNullOrEmpty(fileName) ? "" : "\"" + fileName + "\"");
                 Close();
             }
             catch (Exception ex)
