@@ -100,6 +100,19 @@ namespace PDFSnS.Tests
         }
 
         [Fact]
+        public void AnEmptySignerAliasNamesNoCertificate()
+        {
+            PDFSnSPreferences prefs = LoadInstalled();
+            Assert.Equal("", prefs.SigningSettings.Signer.DefaultSignerAlias.Value);
+            using (var certs = new TestCertificates())
+            {
+                certs.Add(TestCertificates.Make(SignerSubject));
+                Assert.Null(ConvertUtils.ToPolicy(prefs, Operation.SIGN, false).Signing.Signer.SignerCert);
+                Assert.Equal("%Signer%", PDFUtils.GetDefaultSignerName());
+            }
+        }
+
+        [Fact]
         public void ChangedPreferencesReachPreferredPagesTsaPasswordArpCertificateSealingAndProxy()
         {
             PDFSnSPreferences prefs = LoadInstalled();

@@ -10,7 +10,7 @@ namespace PDFSnSLib
 
     /// <summary>
     /// Signs with a certificate of the user's personal store, found by thumbprint, else by
-    /// subject name; SignerCert is null when none matches.
+    /// subject name; SignerCert is null when none matches or the alias is empty.
     /// </summary>
     public class WindowsSigner : Signer
     {
@@ -21,7 +21,7 @@ namespace PDFSnSLib
             try
             {
                 X509Certificate2Collection found = store.Certificates.Find(X509FindType.FindByThumbprint, alias, false);
-                if (found.Count == 0)
+                if (found.Count == 0 && alias.Length > 0)
                 {
                     found = store.Certificates.Find(X509FindType.FindBySubjectName, alias, false);
                 }
