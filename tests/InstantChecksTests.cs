@@ -61,6 +61,18 @@ namespace PDFSnS.Tests
         }
 
         [Fact]
+        public void RecipientListsSavedWithoutRecipientsOrListsAreReportedAsMissing()
+        {
+            PDFSnSPreferences prefs = PolicyConversionTests.LoadInstalled();
+            prefs.SealingSettings.Mechanism = SealingSettingsMechanism.Certificate;
+            foreach (RecipientList saved in new[] { new RecipientList { List = new[] { new List { Name = "Team" } } }, new RecipientList() })
+            {
+                prefs.SealingSettings.CertificateBased = new CertificateBased { RecipientLists = "Team", RecipientList = saved };
+                Assert.Equal(InstantSigningManger.CertBasedEncryptCheck, InstantSigningManger.PerformChecks(prefs, Operation.SEAL) & InstantSigningManger.CertBasedEncryptCheck);
+            }
+        }
+
+        [Fact]
         public void PagesBeyondTheDocumentOrLastPageWithSealingAreRefused()
         {
             PDFSnSPreferences prefs = PolicyConversionTests.LoadInstalled();

@@ -340,7 +340,7 @@ namespace PDFSnSBizRules
             bool returnVal = true;
 
             string[] recipientNames = certificateBased.RecipientLists.Split(',');
-            if (recipientNames.Length == 0)
+            if (recipientNames.Length == 0 || certificateBased.RecipientList.List == null)
             {
                 returnVal = false;
             }
@@ -354,7 +354,7 @@ namespace PDFSnSBizRules
                     {
                         if (recipientName == recipientList.Name)
                         {
-                            if (recipientList.Recipient.Length == 0)
+                            if (recipientList.Recipient == null || recipientList.Recipient.Length == 0)
                             {
                                 returnVal = false;
                                 break;
