@@ -8,6 +8,7 @@ namespace PDFSnS.Tests
 {
     public class ConverterAndPrinterProfileTests
     {
+        const string PrinterKey = @"Software\PDF SignNSeal Make";
         static readonly string AscFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "AscConverter", "AscConverter.xml");
 
         [Fact]
@@ -56,13 +57,35 @@ namespace PDFSnS.Tests
         }
 
         [Fact]
-        public void PrinterProfilesStartWithSavedDefaultThenAddDeleteAndSave()
+        public void ReloadingProfilesListsEachSavedProfileOnce()
         {
-            const string printerKey = @"Software\PDF SignNSeal Make";
             try
             {
+                PrinterProfileManager.LoadInstalledProfiles();
                 var manager = new PrinterProfileManager();
-                using (RegistryKey profiles = Registry.CurrentUser.OpenSubKey(printerKey + @"\PDF Profiles"))
+                PrinterProfileManager.AddProfile(new PDFProfile());
+                PrinterProfileManager.SaveProfiles();
+                PrinterProfileManager.LoadInstalledProfiles();
+                var added = new PDFProfile();
+                PrinterProfileManager.AddProfile(added);
+
+                Assert.Equal(3, manager.ProfileCount);
+                Assert.Same(added, manager[2]);
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(PrinterKey, false);
+            }
+        }
+
+        [Fact]
+        public void PrinterProfilesStartWithSavedDefaultThenAddDeleteAndSave()
+        {
+            try
+            {
+                PrinterProfileManager.LoadInstalledProfiles();
+                var manager = new PrinterProfileManager();
+                using (RegistryKey profiles = Registry.CurrentUser.OpenSubKey(PrinterKey + @"\PDF Profiles"))
                 {
                     Assert.Equal(1, profiles.GetValue("Profiles count"));
                     Assert.Equal((int)PDFVersion.v1_4, profiles.GetValue("[0] PDF Version"));
@@ -78,7 +101,7 @@ namespace PDFSnS.Tests
 
                 PrinterProfileManager.SaveProfiles();
                 PrinterProfileManager.SavePDFASupportFlag(true);
-                using (RegistryKey printer = Registry.CurrentUser.OpenSubKey(printerKey))
+                using (RegistryKey printer = Registry.CurrentUser.OpenSubKey(PrinterKey))
                 {
                     Assert.Equal(1, printer.GetValue("PDF: Produce PDFA"));
                     Assert.Equal(2, printer.OpenSubKey("PDF Profiles").GetValue("Profiles count"));
@@ -86,7 +109,7 @@ namespace PDFSnS.Tests
             }
             finally
             {
-                Registry.CurrentUser.DeleteSubKeyTree(printerKey, false);
+                Registry.CurrentUser.DeleteSubKeyTree(PrinterKey, false);
             }
         }
     }

@@ -120,6 +120,7 @@ namespace PDFSnSBizRules
                 _profileCount = (int)profileKey.GetValue("Profiles count");
                 _currentProfile = (int)profileKey.GetValue("Current profile");
 
+                _profiles.Clear();
                 // Values are named "[i] Setting", e.g. "[2] JPEG Quality" for the third profile; a
                 // missing value leaves that property at its enum default.
                 for (int i = 0; i < _profileCount; i++)
@@ -144,8 +145,6 @@ namespace PDFSnSBizRules
                     opt = profileKey.GetValue("[" + i + "] " + "PDF Version");
                     if (opt != null) profile.PdfVersion = (PDFVersion)(int)opt;
 
-                    // Appends to the list without clearing it, so calling this method again after
-                    // the static constructor adds every profile a second time.
                     _profiles.Add(profile);
                 }
             }
@@ -344,7 +343,6 @@ namespace PDFSnSBizRules
                 // Writes _profileCount as it stands after AddProfile; the caller sets it to 0
                 // first so the saved count is 1.
                 SaveProfiles();
-                _profiles.Clear();
                 return true;
             }
             catch (Exception exc)
