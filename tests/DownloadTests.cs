@@ -19,35 +19,56 @@ namespace PDFSnS.Tests
         public void SilentDownloadGoesThroughTheCustomProxyOfThePreferences()
         {
             byte[] body = Encoding.ASCII.GetBytes("installer bytes");
-            string prefsPath = PDFUtils.PDFSnSAppDataPath + @"Configurations\PSSPreferences.xml";
-            string original = File.ReadAllText(prefsPath);
             using (var proxy = new RawHttpServer(body, body.Length, body.Length, 0))
             {
-                var prefs = new XmlDocument();
-                prefs.LoadXml(original);
-                var settings = (XmlElement)prefs.SelectSingleNode("/PDFSnSPreferences/ConnectionSettings");
-                settings.SetAttribute("UseProxy", "true");
-                settings.InnerXml = "<Proxy Type=\"CUSTOM\"><CustomSettings Address=\"127.0.0.1\" Port=\"" + proxy.Port +
-                    "\" ByPassProxy=\"false\"><Authentication Enabled=\"false\" UserId=\"\" Password=\"\" /></CustomSettings></Proxy>";
-                prefs.Save(prefsPath);
-                string destination = TempFile();
-                try
-                {
-                    var dm = new DownloadManager();
-                    dm.LoadPSSProxySettings();
-                    dm.DownloadUri = "http://updates.invalid/download/setup.exe";
-                    dm.DestinationPath = destination;
-                    dm.DownloadFileSilently();
+                DownloadManager dm = SilentDownloadWithProxy("<Proxy Type=\"CUSTOM\"><CustomSettings Address=\"127.0.0.1\" Port=\"" + proxy.Port +
+                    "\" ByPassProxy=\"false\"><Authentication Enabled=\"false\" UserId=\"\" Password=\"\" /></CustomSettings></Proxy>",
+                    "http://updates.invalid/download/setup.exe", body);
 
-                    Assert.True(dm.DownloadedSuccessful);
-                    Assert.Equal(body, File.ReadAllBytes(destination));
-                    Assert.StartsWith("GET http://updates.invalid/download/setup.exe ", proxy.RequestLine);
-                }
-                finally
-                {
-                    File.WriteAllText(prefsPath, original);
-                    File.Delete(destination);
-                }
+                Assert.True(dm.DownloadedSuccessful);
+                Assert.StartsWith("GET http://updates.invalid/download/setup.exe ", proxy.RequestLine);
+            }
+        }
+
+        [Fact]
+        public void SilentDownloadInBrowserProxyModeGoesDirectWhenTheBrowserUsesNoProxy()
+        {
+            byte[] body = Encoding.ASCII.GetBytes("installer bytes");
+            using (var server = new RawHttpServer(body, body.Length, body.Length, 0))
+            {
+                DownloadManager dm = SilentDownloadWithProxy("<Proxy Type=\"IE\" />", "http://127.0.0.1:" + server.Port + "/setup.exe", body);
+
+                Assert.True(dm.DownloadedSuccessful);
+                Assert.StartsWith("GET /setup.exe ", server.RequestLine);
+            }
+        }
+
+        /// <summary>
+        /// Turns the preferences' proxy on with the given Proxy element, downloads silently and
+        /// checks the file against the body; the preferences are put back after.
+        /// </summary>
+        private static DownloadManager SilentDownloadWithProxy(string proxyXml, string uri, byte[] body)
+        {
+            string prefsPath = PDFUtils.PDFSnSAppDataPath + @"Configurations\PSSPreferences.xml";
+            string original = File.ReadAllText(prefsPath);
+            var prefs = new XmlDocument();
+            prefs.LoadXml(original);
+            var settings = (XmlElement)prefs.SelectSingleNode("/PDFSnSPreferences/ConnectionSettings");
+            settings.SetAttribute("UseProxy", "true");
+            settings.InnerXml = proxyXml;
+            prefs.Save(prefsPath);
+            string destination = TempFile();
+            try
+            {
+                var dm = NewManager(uri, destination);
+                dm.DownloadFileSilently();
+                Assert.Equal(body, File.Exists(destination) ? File.ReadAllBytes(destination) : null);
+                return dm;
+            }
+            finally
+            {
+                File.WriteAllText(prefsPath, original);
+                File.Delete(destination);
             }
         }
 
@@ -110,17 +131,20 @@ namespace PDFSnS.Tests
             }
         }
 
-        [Fact]
-        public void FileShorterThanAnnouncedIsRefused()
+        [Theory]
+        [InlineData(60000, false)]
+        [InlineData(-1, true)]
+        public void FileShorterThanAnnouncedIsRefusedAndOneOfUnannouncedSizeIsKept(int announced, bool kept)
         {
-            using (var server = new RawHttpServer(new byte[30000], 60000, 30000, 0))
+            using (var server = new RawHttpServer(new byte[30000], announced, 10000, 50))
             {
                 string destination = TempFile();
                 var dm = NewManager("http://127.0.0.1:" + server.Port + "/setup.exe", destination);
 
                 ModalDialogs.Answer(() => DialogThreadEvents.Run(dm.DownloadFileShowProgressDef), form => { });
 
-                Assert.False(dm.DownloadedSuccessful);
+                Assert.Equal(kept, dm.DownloadedSuccessful);
+                Assert.False(dm.SpecialError);
                 File.Delete(destination);
             }
         }
@@ -211,9 +235,9 @@ namespace PDFSnS.Tests
         }
 
         /// <summary>
-        /// Answers one HTTP request on 127.0.0.1 with the given Content-Length, sending the body in
-        /// pieces with pauses between them and closing after it: a slow server, or one that cuts
-        /// the body short of what it announced.
+        /// Answers one HTTP request on 127.0.0.1 with the given Content-Length (none when
+        /// negative), sending the body in pieces with pauses between them and closing after it: a
+        /// slow server, or one that cuts the body short of what it announced.
         /// </summary>
         private sealed class RawHttpServer : IDisposable
         {
@@ -235,8 +259,8 @@ namespace PDFSnS.Tests
                             var reader = new StreamReader(stream, Encoding.ASCII);
                             RequestLine = reader.ReadLine();
                             while (!String.IsNullOrEmpty(reader.ReadLine())) { }
-                            byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: application/octet-stream\r\nContent-Length: " +
-                                announced + "\r\nConnection: close\r\n\r\n");
+                            byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: application/octet-stream\r\n" +
+                                (announced < 0 ? "" : "Content-Length: " + announced + "\r\n") + "Connection: close\r\n\r\n");
                             stream.Write(head, 0, head.Length);
                             for (int sent = 0; sent < body.Length; sent += piece)
                             {

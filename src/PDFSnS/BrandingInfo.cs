@@ -168,9 +168,8 @@ namespace PDFSnS
             // the file, apart from Instance. The file is parsed with ResourceReader, so it must
             // hold resources in .resources format despite its name; a missing file throws from
             // here.
-            Stream mStream = new System.IO.FileStream(PDFUtils.InstallPath + "\\Branding\\Branding.dll", FileMode.Open, FileAccess.Read);//read the Branding.dll file
-
-            ResourceReader rr = new ResourceReader(mStream);
+            using (Stream mStream = new System.IO.FileStream(PDFUtils.InstallPath + "\\Branding\\Branding.dll", FileMode.Open, FileAccess.Read))//read the Branding.dll file
+            using (ResourceReader rr = new ResourceReader(mStream))
             foreach (DictionaryEntry strRow in rr)
             {
                 // Keys match case-sensitively. The file's "WebsiteLink" and

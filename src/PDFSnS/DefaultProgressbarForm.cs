@@ -190,6 +190,7 @@ namespace PDFSnS
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.progressBar1);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.KeyPreview = true;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "DefaultProgressbarForm";

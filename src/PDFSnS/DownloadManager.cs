@@ -94,15 +94,13 @@ namespace PDFSnS
             /// </summary>
             public void LoadIEProxySettings()
             {
-                // UseProxy is set even when no proxy applies to the probe address below; the other
-                // fields then keep their previous values.
-                _useProxy = true;
-
                 IWebProxy idf = WebRequest.DefaultWebProxy;
                 Uri x = new Uri("http://www.google.com");
                 // GetProxy returns the destination itself when the request would go direct, so
-                // only a different URI is taken as a proxy.
+                // only a different URI is taken as a proxy. With none, UseProxy is cleared and the
+                // other fields keep their previous values.
                 Uri uri = idf.GetProxy(x);
+                _useProxy = uri != x;
                 if (uri != x)
                 {
                     _proxyAddress = uri.Host;
@@ -240,6 +238,7 @@ namespace PDFSnS
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.Message);                    
+                    _downloadedSuccessful = false;
                 }     
             }
 
@@ -266,8 +265,9 @@ namespace PDFSnS
 
                 try
                 {
+                    // Completed sets success once the download has ended well.
+                    _downloadedSuccessful = false;
                     _webClient.DownloadFileAsync(uriDownload, _destinationPath);
-                    _downloadedSuccessful = true;
                 }
                 catch (WebException webEx)
                 {
@@ -322,7 +322,12 @@ namespace PDFSnS
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.Message);
+                    _downloadedSuccessful = false;
                 }
+                this.downloadProgressChanged -= progressBar.SetValue;
+                this.downloadFinished -= progressBar.Stop;
+                this.downloadAborted -= progressBar.InterruptAndAbort;
+                progressBar.Dispose();
             }
 
             /// <summary>
@@ -365,6 +370,7 @@ namespace PDFSnS
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.Message);                    
+                    _downloadedSuccessful = false;
                 }
             }
 
@@ -465,8 +471,9 @@ namespace PDFSnS
 
             private void ProgressChanged(object sender,DownloadProgressChangedEventArgs e )
             {
-                // Kept for the size comparison in validateDownloadedPDF.
-                _sourcePDFSizeInBytes = (ulong)e.TotalBytesToReceive;
+                // Kept for the size comparison in validateDownloadedPDF. A server that announces
+                // no size (-1) gives the bytes received so far instead.
+                _sourcePDFSizeInBytes = (ulong)(e.TotalBytesToReceive < 0 ? e.BytesReceived : e.TotalBytesToReceive);
 
                 ulong FreeBytesAvailable, TotalNumberOfBytes, TotalNumberOfFreeBytes;
                 string dirName = Path.GetPathRoot(_destinationPath);
@@ -476,9 +483,9 @@ namespace PDFSnS
                     return;
 
                 GetDiskFreeSpaceEx(dirName, out FreeBytesAvailable, out TotalNumberOfBytes, out TotalNumberOfFreeBytes);
-                // Runs on every progress event; a file exactly as large as the free space is also
-                // rejected.
-                if ((ulong)e.TotalBytesToReceive >= FreeBytesAvailable)
+                // Runs on every progress event, against the bytes still to come, since those already
+                // written have left the free space; a rest exactly as large as it is also rejected.
+                if (_sourcePDFSizeInBytes - (ulong)e.BytesReceived >= FreeBytesAvailable)
                 {
                     //do not download and cancel it
                     _downloadedSuccessful = false;
@@ -541,10 +548,10 @@ namespace PDFSnS
             }
 
             /// <summary>
-            /// Success requires a non-empty file whose length equals TotalBytesToReceive from the
-            /// last progress event. Example: announced 52000 with a 52000-byte file is success; a
-            /// 40000-byte file is not. A missing file throws inside the try and also counts as
-            /// failure.
+            /// Success requires a non-empty file whose length equals TotalBytesToReceive (the bytes
+            /// received, when no size was announced) from the last progress event. Example:
+            /// announced 52000 with a 52000-byte file is success; a 40000-byte file is not. A
+            /// missing file throws inside the try and also counts as failure.
             /// </summary>
             private void validateDownloadedPDF()
             {
