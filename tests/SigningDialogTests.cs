@@ -72,12 +72,13 @@ namespace PDFSnS.Tests
         /// <summary>
         /// Opens the signing dialog on the file as the program's start does and answers it.
         /// </summary>
-        static PDFSnSSigningfrm Sign(string pdf, Action<Form> answer, bool rightClick = true, PdfDocument.CertifyLevel certifyLevel = PdfDocument.CertifyLevel.NotCertified)
+        static PDFSnSSigningfrm Sign(string pdf, Action<Form> answer, bool rightClick = true, PdfDocument.CertifyLevel certifyLevel = PdfDocument.CertifyLevel.NotCertified, bool signNSeal = false)
         {
             return ModalDialogs.Answer(() =>
             {
                 PDFSnSSigningfrm frm = new PDFSnSSigningfrm(PreferencesSingleton.Instance.Preferences.SigningSettings, rightClick);
                 frm.CertifyLevel = certifyLevel;
+                frm.IsSignNSeal = signNSeal;
                 frm.FileName = pdf;
                 frm.Tag = pdf;
                 frm.PageCount = PDFUtils.GetPageCount(pdf);
@@ -149,6 +150,7 @@ namespace PDFSnS.Tests
         public void SignAndSaveAsAsksForTheFileAndSetsNewLocation()
         {
             string pdf = MakePdf(1), target = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
+            PreferencesSingleton.Instance.Preferences.SigningSettings.Signer.DefaultSignerAlias = null;
             PDFSnSSigningfrm result = Sign(pdf, form =>
             {
                 if (form is PDFSnSSigningfrm)
@@ -166,6 +168,7 @@ namespace PDFSnS.Tests
             Assert.False(result.OverWrite);
             Assert.Equal(target, result.NewLocation);
             Assert.Equal(SignatureFieldType.NewField, PreferencesSingleton.Instance.Preferences.SigningSettings.PDFSignatureSettings.Signature.SignatureField.Type);
+            Assert.Equal(_signer.Cert.Thumbprint, PreferencesSingleton.Instance.Preferences.SigningSettings.Signer.DefaultSignerAlias.Value);
             File.Delete(pdf);
         }
 
@@ -199,8 +202,10 @@ namespace PDFSnS.Tests
             File.Delete(pdf);
         }
 
-        [Fact]
-        public void OwnerCertifiedDocumentTakesOnlyACheckedBlankField()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void OwnerCertifiedDocumentTakesOnlyACheckedBlankField(bool signNSeal)
         {
             string pdf = MakePdf(1, "Witness@1");
             PDFSnSSigningfrm result = Sign(pdf, form =>
@@ -214,7 +219,7 @@ namespace PDFSnS.Tests
                 Assert.Equal(PLM["SELECT_A_BLANK_SIGNATURE_FIELD"], Get<ErrorProvider>(form, "errProvider").GetError(Get<TreeView>(form, "treeviewBlanckSignature")));
                 Get<TreeView>(form, "treeviewBlanckSignature").Nodes[0].Checked = true;
                 Click(form, "btnSignSave");
-            }, certifyLevel: PdfDocument.CertifyLevel.Owner);
+            }, certifyLevel: PdfDocument.CertifyLevel.Owner, signNSeal: signNSeal);
 
             Assert.Equal(DialogResult.OK, result.DialogResult);
             Assert.Equal(new[] { "Witness" }, Field.SignExistingFields.Select(f => f.Value));
@@ -266,6 +271,25 @@ namespace PDFSnS.Tests
                 Click(form, "btnSignSave");
                 Assert.Equal(DialogResult.None, form.DialogResult);
                 Assert.Equal(PLM["SIGNING_ALERT_NO_PAGE_SELECTED"], Get<ErrorProvider>(form, "errProvider").GetError(Get<CheckBox>(form, "chkvisibleSig")));
+                Click(form, "btnCancel");
+            });
+            File.Delete(pdf);
+        }
+
+        [Fact]
+        public void WithNoSavedLocationsANewFieldAsksForOne()
+        {
+            string pdf = MakePdf(1, "Witness@1");
+            Field.CreateNewField.FixedSignatures = new FixedSignature[0];
+            Field.CreateNewField.PreferredSignatures = new PreferredSignature[0];
+            Sign(pdf, form =>
+            {
+                Get<ComboBox>(form, "cmbSignerCert").SelectedIndex = 0;
+                Get<RadioButton>(form, "rbBlankSigField").Checked = true;
+                Get<RadioButton>(form, "rbNewSigField").Checked = true;
+                Click(form, "btnSignSave");
+                Assert.Equal(DialogResult.None, form.DialogResult);
+                Assert.Equal(PLM["SIGNING_ALERT_SELECT_PREF_SIG_LOC"], Get<ErrorProvider>(form, "errProvider").GetError(Get<CheckBox>(form, "chkvisibleSig")));
                 Click(form, "btnCancel");
             });
             File.Delete(pdf);

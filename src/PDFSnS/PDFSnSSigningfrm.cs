@@ -399,6 +399,8 @@ namespace PDFSnS
             PDFSnS.XML.Signer s = SigningSettings.Signer;
             if (s.Keystore == null)
                 s.Keystore = new Keystore();
+            if (s.DefaultSignerAlias == null)
+                s.DefaultSignerAlias = new DefaultSignerAlias();
             // The signer is always saved as a Windows store entry by thumbprint, even when it was
             // loaded by simple name.
             s.Keystore.Type = KeystoreType.Windows ;
@@ -456,11 +458,13 @@ namespace PDFSnS
             if (sFileDlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 _NewLocation = sFileDlg.FileName;
+                sFileDlg.Dispose();
                 SaveSettings();
             }
             else
             {
                 // Cancelling the file dialog keeps this dialog open and saves nothing.
+                sFileDlg.Dispose();
                 DialogResult = DialogResult.None;
                 return;
             }
@@ -1164,9 +1168,11 @@ namespace PDFSnS
             {
                 MessageBox.Show(PLM["SIGNING_MSG_BOX_LOAD_SIG_APPERANCE_ERROR"], PDFSnSBizRules.PDFUtils.ApplicationName,
                                 MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
             }
-            PDFSnSViewAppearance frmSigApp = new PDFSnSViewAppearance(image, sigLoc);
-            frmSigApp.ShowDialog();
+            using (PDFSnSViewAppearance frmSigApp = new PDFSnSViewAppearance(image, sigLoc))
+                frmSigApp.ShowDialog();
+            image.Dispose();
         }
 
         private void cmbSignerCert_Validating(object sender, CancelEventArgs e)
@@ -1263,9 +1269,9 @@ namespace PDFSnS
         {
             if (_formEnabledChanging)
                 return;
-            // Enabling selects the first entry, which loads its appearance and pages through
-            // SelectedIndexChanged. Disabling clears both selections.
-            if (lstNewSigField.Enabled)
+            // Enabling selects the first entry, if there is one, which loads its appearance and
+            // pages through SelectedIndexChanged. Otherwise both selections are cleared.
+            if (lstNewSigField.Enabled && lstNewSigField.Items.Count > 0)
                 lstNewSigField.SelectedIndex = 0;
             else
             {
@@ -1304,7 +1310,7 @@ namespace PDFSnS
                 pages = (_fixedsignature[lstNewSigField.SelectedIndex]).SignOnPages;
             }
             // A certified signature in a new field may go on one page only. First and Last pass,
-            // and All is refused. For any, a PageNos longer than two characters, such as "1,3", is
+            // and All is refused. For any, a PageNos naming more than one page, such as "1,3", is
             // refused.
             switch (pages.PageType)
             {
@@ -1317,7 +1323,7 @@ namespace PDFSnS
                     e.Cancel = true;
                     break;
                 case PageType.any:
-                    if (pages.PageNos.Length > 2)
+                    if (pages.PageNos.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Length > 1)
                     {
                         errProvider.SetError(lblPageSelection, PLM["SIGNING_ALERT_CERTIFY_INVALID_PAGE_TYPE"]);
                         e.Cancel = true;
@@ -1471,11 +1477,13 @@ namespace PDFSnS
             {
                 // For single selection, the checked node is remembered, the whole tree is cleared,
                 // and the node is checked again. The check flag stops the AfterCheck calls raised
-                // by CheckTreeNode from repeating this.
+                // by CheckTreeNode from repeating this. childCheked tells the save buttons that a
+                // field is checked.
                 TreeNode currentNode = new TreeNode();
                 currentNode = (TreeNode)e.Node.Clone();
                 UncheckAllNodes(treeviewBlanckSignature.Nodes);
                 CheckTreeNode(treeviewBlanckSignature.Nodes, currentNode);
+                childCheked = true;
                 EnumiratePageSelection();
             }
         }
