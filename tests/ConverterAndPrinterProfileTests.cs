@@ -106,6 +106,10 @@ namespace PDFSnS.Tests
                     Assert.Equal(1, printer.GetValue("PDF: Produce PDFA"));
                     Assert.Equal(2, printer.OpenSubKey("PDF Profiles").GetValue("Profiles count"));
                 }
+                PrinterProfileManager.LoadInstalledProfiles();
+                Assert.Equal(new[] { "Default", "Print" }, new[] { manager[0].ProfileName, manager[1].ProfileName });
+                PrinterProfileManager.DeleteProfile("Print");
+                Assert.Equal(1, manager.ProfileCount);
             }
             finally
             {

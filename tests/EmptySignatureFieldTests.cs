@@ -9,8 +9,18 @@ using Xunit;
 
 namespace PDFSnS.Tests
 {
-    public class EmptySignatureFieldTests
+    public class EmptySignatureFieldTests : IDisposable
     {
+        public void Dispose()
+        {
+            PreferencesSingleton.Instance.Load();
+        }
+
+        static PDFSnS.XML.CreateNewField NewField
+        {
+            get { return PreferencesSingleton.Instance.Preferences.SigningSettings.PDFSignatureSettings.Signature.SignatureField.CreateNewField; }
+        }
+
         static EmptySignatureFieldInputForm Choose(string pdf, Action<Form> answer)
         {
             return ModalDialogs.Answer(() =>
@@ -80,6 +90,41 @@ namespace PDFSnS.Tests
             Assert.Equal(SignaturePosition.DefaultSignaturePosition.TOP_RIGHT, result.EmptySignatureField.Position.Position);
             Assert.Equal(SignaturePosition.PageType.LAST, result.EmptySignatureField.Position.Page);
             Assert.Equal(new[] { 3 }, result.EmptySignatureField.Position.Pages);
+            File.Delete(pdf);
+        }
+
+        [Theory]
+        [InlineData("1,5", new[] { 0 })]
+        [InlineData(",1", new[] { 0 })]
+        [InlineData("", new int[0])]
+        public void PagesTheDocumentLacksAndEmptyEntriesOfAPreferredLocationAreSkipped(string pageNos, int[] checkedPages)
+        {
+            string pdf = SigningDialogTests.MakePdf(3);
+            NewField.PreferredSignatures[0].SignOnPages.PageNos = pageNos;
+            EmptySignatureFieldInputForm result = Choose(pdf, form =>
+            {
+                Get<ListBox>(form, "lstSavedFieldLocations").SelectedIndex = 5;
+                Assert.Equal(checkedPages, Get<CheckedListBox>(form, "chklstPages").CheckedIndices.Cast<int>());
+                Assert.NotNull(Get<PictureBox>(form, "picPreview").Image);
+                form.Close();
+            });
+
+            Assert.Null(result.EmptySignatureField);
+            File.Delete(pdf);
+        }
+
+        [Fact]
+        public void ReopenedAfterAnOpeningWithoutFixedLocationsItStillStartsOnTheFirstFixedOne()
+        {
+            string pdf = SigningDialogTests.MakePdf(1);
+            PDFSnS.XML.FixedSignature[] fixedSignatures = NewField.FixedSignatures;
+            NewField.FixedSignatures = new PDFSnS.XML.FixedSignature[0];
+            Choose(pdf, form => form.Close());
+            NewField.FixedSignatures = fixedSignatures;
+
+            EmptySignatureFieldInputForm result = Choose(pdf, form => Get<Button>(form, "btnOK").PerformClick());
+
+            Assert.Equal(SignaturePosition.DefaultSignaturePosition.TOP_LEFT, result.EmptySignatureField.Position.Position);
             File.Delete(pdf);
         }
 

@@ -35,6 +35,30 @@ namespace PDFSnS.Tests
         }
 
         [Fact]
+        public void SavingOneItemKeepsTheRecordsAlreadyInTheFile()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+            History.SaveHistoryItems(new List<HistoryItem> { new HistoryItem { SignerName = "Ann", FileName = "a.pdf" } }, path);
+
+            History.SaveHistoryItem(new HistoryItem { SignerName = "Bob", FileName = "b.pdf" }, path);
+
+            Assert.Equal(new[] { "a.pdf", "b.pdf" }, History.Load(path).ConvertAll(i => i.FileName));
+            File.Delete(path);
+        }
+
+        [Fact]
+        public void AFailedSaveKeepsTheItemsAfterItsMessage()
+        {
+            var items = new List<HistoryItem> { new HistoryItem { FileName = "a.pdf" } };
+            string shown = null;
+            ModalDialogs.Answer(() => History.SaveHistoryItems(items, Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString(), "history.xml")),
+                form => { shown = form.Text; form.Close(); });
+
+            Assert.Equal("PDF Sign & Seal", shown);
+            Assert.Single(items);
+        }
+
+        [Fact]
         public void MissingHistoryFileGivesEmptyListAfterItsMessage()
         {
             string shown = null;

@@ -125,13 +125,13 @@ namespace PDFSnSBizRules
                         break;
                 }
             }
+            // This is recorded before the first entry is selected, so the selection event raised
+            // there sees this list's boundary and not one left by an earlier opening.
+            _firstPreferredSigFieldIndex = lstSavedFieldLocations.Items.Count;
             if (lstSavedFieldLocations.Items.Count > 0)
             {
                 lstSavedFieldLocations.SelectedIndex = 0;
             }
-            // This is recorded only after the first entry is selected above. The selection event
-            // raised there still sees the earlier value of this static field.
-            _firstPreferredSigFieldIndex = lstSavedFieldLocations.Items.Count;
             _prefferedSignature = new List<PreferredSignature>();
             foreach (PreferredSignature prefSig in arrPreferred)
             {
@@ -279,8 +279,9 @@ namespace PDFSnSBizRules
             for (int i = 0; i < selectedPages.Count; i++)
             {
                 // Page n is checklist item n - 1, because the checklist was filled starting from
-                // page 1.
-                chklstPages.SetItemChecked(selectedPages[i] - 1, true);
+                // page 1. Pages this document lacks are skipped.
+                if (selectedPages[i] <= chklstPages.Items.Count)
+                    chklstPages.SetItemChecked(selectedPages[i] - 1, true);
             }
             ShowPreferredFieldPreview(prefSig);
         }
@@ -294,7 +295,7 @@ namespace PDFSnSBizRules
             int selectedPage = -1;
 
             // One page is chosen to measure against. First and All use page 1, Last uses
-            // _pageCount, and "any" uses the first entry of PageNos.
+            // _pageCount, and "any" uses the first non-empty entry of PageNos.
             PageType pageType = prefSig.SignOnPages.PageType;
             switch (pageType)
             {
@@ -311,10 +312,20 @@ namespace PDFSnSBizRules
                     string[] prefSigPages = prefSig.SignOnPages.PageNos.Split(new char[] { ',' });
                     foreach (string page in prefSigPages)
                     {
+                        if (string.IsNullOrEmpty(page))
+                            continue;
                         selectedPage = int.Parse(page);
                         break;
                     }
                     break;
+            }
+
+            // With no page of this document to measure against, only the blank page outline is
+            // shown.
+            if (selectedPage < 1 || selectedPage > _pageCount)
+            {
+                DrawPreviewBackground();
+                return;
             }
 
             PdfDocument hlpr = new PdfDocument(_sourcePdf, "");

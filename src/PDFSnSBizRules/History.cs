@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Windows.Forms;
 using System.Xml;
 
@@ -10,12 +11,13 @@ namespace PDFSnSBizRules
 		public static List<HistoryItem> Load(String szHistoryFilePath)
 		{
 			List<HistoryItem> _historyItems = new List<HistoryItem>();
+			XmlReader _xmlReader = null;
 			
 			try
 			{
 				XmlReaderSettings _settings = new XmlReaderSettings();
 				_settings.IgnoreWhitespace = true;
-				XmlReader _xmlReader = XmlReader.Create(szHistoryFilePath, _settings);
+				_xmlReader = XmlReader.Create(szHistoryFilePath, _settings);
 
 				_historyItems.Clear();
 
@@ -36,6 +38,11 @@ namespace PDFSnSBizRules
 			{
 				_historyItems.Clear();
 				MessageBox.Show("Unable to load the history. Reason: " + ex.Message, "PDF Sign & Seal", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+			}
+			finally
+			{
+				if(_xmlReader != null)
+					_xmlReader.Close();
 			}
 
 			return _historyItems;
@@ -127,14 +134,15 @@ namespace PDFSnSBizRules
 			}
 			catch(Exception ex)
 			{
-				_historyItems.Clear();
 				MessageBox.Show("Unable to load the history. Reason: " + ex.Message, "PDF Sign & Seal", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			}				
 		}
 
 		public static void SaveHistoryItem(HistoryItem historyItem, String szHistoryFilePath)
 		{							
-			SaveHistoryItems(new List<HistoryItem>{historyItem}, szHistoryFilePath);
+			List<HistoryItem> _historyItems = File.Exists(szHistoryFilePath) ? Load(szHistoryFilePath) : new List<HistoryItem>();
+			_historyItems.Add(historyItem);
+			SaveHistoryItems(_historyItems, szHistoryFilePath);
 		}
 
 		private static void _saveHistoryItems(XmlWriter xmlWriter, List<HistoryItem> _historyItems)

@@ -145,8 +145,11 @@ namespace PDFSnSBizRules
                     opt = profileKey.GetValue("[" + i + "] " + "PDF Version");
                     if (opt != null) profile.PdfVersion = (PDFVersion)(int)opt;
 
+                    profile.ProfileName = (string)profileKey.GetValue("[" + i + "] " + "Profile Name");
+
                     _profiles.Add(profile);
                 }
+                profileKey.Close();
             }
             catch (Exception exc)
             {
@@ -182,12 +185,14 @@ namespace PDFSnSBizRules
         public static void DeleteProfile(int index)
         {
             // Index 0 is refused for the same reason, and out-of-range indexes are ignored. Later
-            // profiles shift down one slot, so CurrentProfile may now point at a different
-            // profile.
+            // profiles shift down one slot, and CurrentProfile with them; deleting the current
+            // profile makes the one before it current.
             if (index > 0 && index < _profileCount)
             {
                 _profiles.RemoveAt(index);
                 _profileCount--;
+                if (_currentProfile >= index)
+                    _currentProfile--;
             }
         }
         public static PDFProfile GetNamedProfile(string sProfileName)
@@ -225,6 +230,7 @@ namespace PDFSnSBizRules
                 key.SetValue("[" + i + "] " + "Images Compression", (int)profile.PdfImageCompression);
                 key.SetValue("[" + i + "] " + "JPEG Quality", (int)profile.PdfJpegQuality);
                 key.SetValue("[" + i + "] " + "PDF Version", (int)profile.PdfVersion);
+                key.SetValue("[" + i + "] " + "Profile Name", profile.ProfileName ?? "");
             }
 
             key.Close();
@@ -310,6 +316,7 @@ namespace PDFSnSBizRules
                         return false;
                     }
                 }
+                key.Close();
             }
             catch (Exception exc)
             {
@@ -327,6 +334,7 @@ namespace PDFSnSBizRules
                     _logger.Error("Error creating PDF Profiles in subkey " + registryKeyPath);
                     return false;
                 }
+                profileKey.Close();
 
                 AddProfile(new PDFProfile
                     {
@@ -355,8 +363,8 @@ namespace PDFSnSBizRules
     }
 
     /// <summary>
-    /// Plain settings holder; the profile name is not written to or read back from the registry, so
-    /// loaded profiles have no name.
+    /// Plain settings holder; SaveProfiles writes the profile name with the settings, and
+    /// LoadInstalledProfiles reads it back.
     /// </summary>
     public class PDFProfile
     {
