@@ -135,9 +135,9 @@ namespace PDFSnSBizRules
                 policy.Signing = ToSigningInfo(Preferences.SigningSettings, Preferences.MiscSettings.InstantOperation);
             }
 
-            // This line runs for every operation, seal-only included, and reads the signing
-            // settings without a null check.
-            policy.OCSPRequestHashAlgo = Preferences.SigningSettings.PDFSignatureSettings.SigVerification.HashAlgorithm;
+            // This line runs for every operation, seal-only included, so preferences without
+            // signing or verification settings give no hash algorithm.
+            policy.OCSPRequestHashAlgo = Preferences.SigningSettings?.PDFSignatureSettings?.SigVerification?.HashAlgorithm;
             return policy;
         }
 
@@ -158,6 +158,7 @@ namespace PDFSnSBizRules
         /// </returns>
         public static FileSnSPolicy ToFileSnSPolicy(PDFSnSPreferences Preferences, Operation operation, bool _multipleFileOperation)
         {
+            _multiplePdfs = _multipleFileOperation;
             var _fileSnSPolicy = new FileSnSPolicy();
 
             // sealing operations
@@ -1153,37 +1154,33 @@ namespace PDFSnSBizRules
                                 vaComImageObject.BoderColor = Color.FromArgb((int)field.Font.Colour.R, (int)field.Font.Colour.G, (int)field.Font.Colour.B);
                                 vaComImageObject.Bounds = new Rectangle((int)field.BorderPosition.X, (int)field.BorderPosition.Y, (int)field.BorderPosition.Width, (int)field.BorderPosition.Height);
                                 vaComImageObject.BorderRect = vaComImageObject.Bounds;
+                                wacomForm.Dispose();
                                 return vaComImageObject;
                             }
 
                             // This exact message is compared in ToSigningInfo and passed through
                             // unchanged, so any change to the text must be made in both places.
+                            wacomForm.Dispose();
                             throw new Exception("Signing operation cancelled by user");
                         }
 
                         // This message is also matched verbatim in ToSigningInfo, including its
                         // dash character.
+                        wacomForm.Dispose();
                         throw new Exception("The Wacom tablet is not found – check the connection and try again");
                     }
                 }
                 else
                 {
-                    // The base64 stream is disposed right after loading, even though GDI+ images
-                    // loaded from a stream generally need that stream to stay open.
-                    using (MemoryStream ms = new MemoryStream(Convert.FromBase64String(field.Value)))
-                    {
-                        sigImg = Image.FromStream(ms);
-                    }
+                    // The base64 stream stays open for the image's lifetime, as GDI+ needs.
+                    sigImg = Image.FromStream(new MemoryStream(Convert.FromBase64String(field.Value)));
                 }                                
             }
             else
             {
                 // Image files are read from the application data folder under the Appearances
-                // subfolder.
-                using (var fileStream = new FileStream(PDFUtils.PDFSnSAppDataPath + "Configurations\\Appearances\\" + field.ImageName, FileMode.Open, FileAccess.Read))
-                {
-                    sigImg = Image.FromStream(fileStream);
-                }
+                // subfolder, into memory that stays with the image, so the file is not held.
+                sigImg = Image.FromStream(new MemoryStream(File.ReadAllBytes(PDFUtils.PDFSnSAppDataPath + "Configurations\\Appearances\\" + field.ImageName)));
             }
 
             var imgObj = new ImageObject(displayRect, sigImg);

@@ -189,7 +189,7 @@ namespace PDFSnSBizRules
             //check if the default destination folder is valid
             if (preferences.FileSettings.DefaultDestDir.Enabled == true)
             {
-                if (PDFUtils.IsPathAbsolute(PreferencesSingleton.Instance.Preferences.FileSettings.DefaultDestDir.Value) == true &&
+                if (PDFUtils.IsPathAbsolute(preferences.FileSettings.DefaultDestDir.Value) == true &&
                     Directory.Exists(preferences.FileSettings.DefaultDestDir.Value) == false)
                     returnVal |= DestinationCheck;
             }

@@ -190,7 +190,9 @@ namespace PDFSnSBizRules
         public static int GetPageCount(string pdfFileName)
         {
             PdfReader reader = GetReader(pdfFileName);
-            return reader.NumberOfPages;
+            int pageCount = reader.NumberOfPages;
+            reader.Close();
+            return pageCount;
         }
 
         public static int GetPDFVersion(string pdfFileName)
@@ -206,7 +208,9 @@ namespace PDFSnSBizRules
             }
 
             // PdfVersion is the digit after "1." in the header. Example: a PDF 1.7 file returns 7.
-            return int.Parse(reader.PdfVersion.ToString());
+            int version = int.Parse(reader.PdfVersion.ToString());
+            reader.Close();
+            return version;
         }
 
         /// <summary>
@@ -244,6 +248,7 @@ namespace PDFSnSBizRules
             }
 
             int certLevel = reader.GetCertificationLevel();
+            reader.Close();
             if (certLevel == PdfSignatureAppearance.CERTIFIED_NO_CHANGES_ALLOWED)
                 return false;
             else
@@ -281,6 +286,7 @@ namespace PDFSnSBizRules
             }
 
             int certLevel = reader.GetCertificationLevel();
+            reader.Close();
             bool canBeSigned = true;
 
             switch (certLevel)
@@ -338,6 +344,7 @@ namespace PDFSnSBizRules
             }
 
             int certLevel = reader.GetCertificationLevel();
+            reader.Close();
             bool canBeSigned = true;
 
             switch (certLevel)
@@ -401,7 +408,9 @@ namespace PDFSnSBizRules
             }
 
             // A document that already carries any signature cannot be sealed.
-            if (reader.AcroFields.GetSignatureNames().Count != 0)
+            int signatureCount = reader.AcroFields.GetSignatureNames().Count;
+            reader.Close();
+            if (signatureCount != 0)
                 return false;
 
             return true;
@@ -416,7 +425,7 @@ namespace PDFSnSBizRules
 
             try
             {
-                new PdfReader(pdfFileName);
+                new PdfReader(pdfFileName).Close();
             }
             catch (IOException ioException)
             {
@@ -431,7 +440,7 @@ namespace PDFSnSBizRules
                         {
                             if (fr.ShowDialog() == DialogResult.Cancel)
                                 break;
-                            new PdfReader(pdfFileName, Encoding.ASCII.GetBytes(fr.Password));
+                            new PdfReader(pdfFileName, Encoding.ASCII.GetBytes(fr.Password)).Close();
                             badPassword = false;
                         }
                         catch (FormatException)
@@ -461,7 +470,7 @@ namespace PDFSnSBizRules
                     {
                         if (fr.ShowDialog() == DialogResult.Cancel)
                             break;
-                        new PdfReader(pdfFileName, Encoding.ASCII.GetBytes(fr.Password));
+                        new PdfReader(pdfFileName, Encoding.ASCII.GetBytes(fr.Password)).Close();
                         badPassword = false;
                     }
                     catch (FormatException)
@@ -743,10 +752,8 @@ namespace PDFSnSBizRules
                     Image image = null;
                     if (fld.ImageName == null)
                     {
-                        using (MemoryStream ms = new MemoryStream(Convert.FromBase64String(fld.Value)))
-                        {
-                            image = Image.FromStream(ms);
-                        }
+                        // The stream stays open for the image's lifetime, as GDI+ needs.
+                        image = Image.FromStream(new MemoryStream(Convert.FromBase64String(fld.Value)));
                     }
                     else
                     {
@@ -1194,6 +1201,7 @@ namespace PDFSnSBizRules
                     if (lastChar <= 0)
                     {
                         resultLst.Add(strLine);
+                        str2 = "";
                     }
                     else
                     {
@@ -1259,7 +1267,7 @@ namespace PDFSnSBizRules
                 if (rk2 != null && (string)rk2.GetValue("", ext) != ext)
                 {
                     rk2 = RK.OpenSubKey((string)rk2.GetValue("", ext));
-                    returnValue = (string)rk2.GetValue("");
+                    returnValue = rk2 == null ? "" : (string)rk2.GetValue("", "");
                 }
 
                 // Without a registered description, the text "EXT File" is built from the

@@ -20,10 +20,11 @@ namespace PDFSnSBizRules
                 {
                     if (instance == null)
                     {
-                        instance = new PreferencesSingleton();
                         // The path is built by direct concatenation, so PDFSnSAppDataPath has to
-                        // end with a directory separator.
+                        // end with a directory separator. The instance is kept only once the file
+                        // has loaded, so a failed load is tried again on the next call.
                         _preferences = PDFSnS.XML.ObjectXMLSerializer<PDFSnS.XML.PDFSnSPreferences>.Load(PDFUtils.PDFSnSAppDataPath + "Configurations\\PSSPreferences.xml");
+                        instance = new PreferencesSingleton();
                     }
                     return instance;
                 }
