@@ -101,7 +101,7 @@ namespace PDFSnS
                 // other fields keep their previous values.
                 Uri uri = idf.GetProxy(x);
                 _useProxy = uri != x;
-                if (uri != x)
+                if (_useProxy)
                 {
                     _proxyAddress = uri.Host;
                     _proxyPort = uri.Port;

@@ -440,33 +440,33 @@ namespace PDFSnS
             }
 
             _OverWrite = false;
-            SaveFileDialog sFileDlg = new SaveFileDialog();
-            sFileDlg.InitialDirectory = (string.IsNullOrEmpty(_destLocation) ?
-                Environment.GetFolderPath(Environment.SpecialFolder.Personal) : _destLocation);
-            // Tag carries the source path, and only its file name is suggested.
-            if (this.Tag != null)
+            using (SaveFileDialog sFileDlg = new SaveFileDialog())
             {
-                string fileName = this.Tag.ToString();
-                if (!string.IsNullOrEmpty(fileName))
+                sFileDlg.InitialDirectory = (string.IsNullOrEmpty(_destLocation) ?
+                    Environment.GetFolderPath(Environment.SpecialFolder.Personal) : _destLocation);
+                // Tag carries the source path, and only its file name is suggested.
+                if (this.Tag != null)
                 {
-                    sFileDlg.FileName = Path.GetFileName(fileName);
+                    string fileName = this.Tag.ToString();
+                    if (!string.IsNullOrEmpty(fileName))
+                    {
+                        sFileDlg.FileName = Path.GetFileName(fileName);
+                    }
                 }
-            }
-            sFileDlg.Filter = "PDF files (*.pdf)|*.pdf|All files (*.*)|*.*";
-            // The overwrite prompt is shown only when the policy is Prompt.
-            sFileDlg.OverwritePrompt = (_sameOutputFileFound == IfSameOutputFileFound.Prompt);
-            if (sFileDlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-            {
-                _NewLocation = sFileDlg.FileName;
-                sFileDlg.Dispose();
-                SaveSettings();
-            }
-            else
-            {
-                // Cancelling the file dialog keeps this dialog open and saves nothing.
-                sFileDlg.Dispose();
-                DialogResult = DialogResult.None;
-                return;
+                sFileDlg.Filter = "PDF files (*.pdf)|*.pdf|All files (*.*)|*.*";
+                // The overwrite prompt is shown only when the policy is Prompt.
+                sFileDlg.OverwritePrompt = (_sameOutputFileFound == IfSameOutputFileFound.Prompt);
+                if (sFileDlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                {
+                    _NewLocation = sFileDlg.FileName;
+                    SaveSettings();
+                }
+                else
+                {
+                    // Cancelling the file dialog keeps this dialog open and saves nothing.
+                    DialogResult = DialogResult.None;
+                    return;
+                }
             }
         }
 

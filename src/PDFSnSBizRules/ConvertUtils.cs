@@ -1133,41 +1133,39 @@ namespace PDFSnSBizRules
                         {
                             vaComImageObject = null;
                         }
-                        var wacomForm = new WacomFrom();
-
-                        if (wacomForm.IsDeviceConnected())
+                        using (var wacomForm = new WacomFrom())
                         {
-                            // The tablet background is sized to the border rectangle, and the
-                            // captured image is later scaled into a bitmap of that same size.
-                            wacomForm.SetWacomBG(new Size((int)field.BorderPosition.Width, (int)field.BorderPosition.Height));
-                            if (wacomForm.ShowDialog() == DialogResult.OK)
+                            if (wacomForm.IsDeviceConnected())
                             {
-                                Image img = wacomForm.GetSignatureImage();
+                                // The tablet background is sized to the border rectangle, and the
+                                // captured image is later scaled into a bitmap of that same size.
+                                wacomForm.SetWacomBG(new Size((int)field.BorderPosition.Width, (int)field.BorderPosition.Height));
+                                if (wacomForm.ShowDialog() == DialogResult.OK)
+                                {
+                                    Image img = wacomForm.GetSignatureImage();
 
-                                // fit the image to display rectangle
-                                sigImg = PDFUtils.ScaleBitmap(new Bitmap((int)field.BorderPosition.Width, (int)field.BorderPosition.Height), (Bitmap)img);
-                                // The cached tablet image uses the border rectangle for its
-                                // bounds, unlike file and base64 images, whose bounds come from
-                                // the field position.
-                                vaComImageObject = new ImageObject(displayRect, sigImg);
-                                vaComImageObject.Border = field.Border;
-                                vaComImageObject.BoderColor = Color.FromArgb((int)field.Font.Colour.R, (int)field.Font.Colour.G, (int)field.Font.Colour.B);
-                                vaComImageObject.Bounds = new Rectangle((int)field.BorderPosition.X, (int)field.BorderPosition.Y, (int)field.BorderPosition.Width, (int)field.BorderPosition.Height);
-                                vaComImageObject.BorderRect = vaComImageObject.Bounds;
-                                wacomForm.Dispose();
-                                return vaComImageObject;
+                                    // fit the image to display rectangle
+                                    sigImg = PDFUtils.ScaleBitmap(new Bitmap((int)field.BorderPosition.Width, (int)field.BorderPosition.Height), (Bitmap)img);
+                                    // The cached tablet image uses the border rectangle for its
+                                    // bounds, unlike file and base64 images, whose bounds come from
+                                    // the field position.
+                                    vaComImageObject = new ImageObject(displayRect, sigImg);
+                                    vaComImageObject.Border = field.Border;
+                                    vaComImageObject.BoderColor = Color.FromArgb((int)field.Font.Colour.R, (int)field.Font.Colour.G, (int)field.Font.Colour.B);
+                                    vaComImageObject.Bounds = new Rectangle((int)field.BorderPosition.X, (int)field.BorderPosition.Y, (int)field.BorderPosition.Width, (int)field.BorderPosition.Height);
+                                    vaComImageObject.BorderRect = vaComImageObject.Bounds;
+                                    return vaComImageObject;
+                                }
+
+                                // This exact message is compared in ToSigningInfo and passed through
+                                // unchanged, so any change to the text must be made in both places.
+                                throw new Exception("Signing operation cancelled by user");
                             }
 
-                            // This exact message is compared in ToSigningInfo and passed through
-                            // unchanged, so any change to the text must be made in both places.
-                            wacomForm.Dispose();
-                            throw new Exception("Signing operation cancelled by user");
+                            // This message is also matched verbatim in ToSigningInfo, including its
+                            // dash character.
+                            throw new Exception("The Wacom tablet is not found – check the connection and try again");
                         }
-
-                        // This message is also matched verbatim in ToSigningInfo, including its
-                        // dash character.
-                        wacomForm.Dispose();
-                        throw new Exception("The Wacom tablet is not found – check the connection and try again");
                     }
                 }
                 else
