@@ -131,8 +131,8 @@ namespace PDFSnS
 
         private void DefaultProgressbarForm_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // 27 is the Escape key, which goes through the same confirmation as the button.
-            if (e.KeyChar == 27)
+            // The Escape key goes through the same confirmation as the button.
+            if (e.KeyChar == (char)Keys.Escape)
                 btnCancel_Click(null, null);
         }
 

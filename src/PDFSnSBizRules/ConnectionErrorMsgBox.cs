@@ -295,7 +295,7 @@ namespace PDFSnSBizRules
 
 		private void ConnectionErrorMsgBox_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-			if(e.KeyChar == (char)27)	// Escape Key
+			if(e.KeyChar == (char)Keys.Escape)
 			{
 				this.Close();
 			}

@@ -274,9 +274,8 @@ namespace PDFSnSBizRules
 
         private void PSSManualActivationFrm_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // 27 is the Esc character. KeyPreview is on, so the form gets the key even while a
-            // text box has focus.
-            if(e.KeyChar == 27)
+            // KeyPreview is on, so the form gets the Esc key even while a text box has focus.
+            if(e.KeyChar == (char)Keys.Escape)
             {
                 this.Close();
             }
