@@ -40,9 +40,9 @@ namespace PDFSnSBizRules
         private static bool _multiplePdfs;
 
         /// <summary>
-        /// Com image object
+        /// Image captured from the Wacom tablet
         /// </summary>
-        private static PDFSnSLib.ImageObject vaComImageObject;
+        private static PDFSnSLib.ImageObject wacomImageObject;
         #endregion
 
         #region Public Methods and Operators
@@ -419,8 +419,7 @@ namespace PDFSnSBizRules
                             // certificate is set and no error is raised.
                             if (!string.IsNullOrEmpty(xmlTSA.SslClientCertThumbprint))
                             {
-                                X509Certificate2Collection certificates = store.Certificates;
-                                certificates = certificates.Find(
+                                X509Certificate2Collection certificates = store.Certificates.Find(
                                     X509FindType.FindByThumbprint,
                                     xmlTSA.SslClientCertThumbprint,
                                     false);
@@ -636,14 +635,11 @@ namespace PDFSnSBizRules
                 case SignatureFieldType.ExistingField:
                     foreach (SignExistingField existingfield in pdfSignatureSettings.Signature.SignatureField.SignExistingFields)
                     {
-                        var returnObject = new SignatureAppearanceObject();
                         // Every existing field uses the default appearance and is pinned to page
                         // 1, whatever page the named field is on.
-                        returnObject.signatureAppearance = ToSignatureAppearance(
+                        FilledSignatureField signatureField = new FilledSignatureField(ToSignatureAppearance(
                         pdfSignatureSettings.SignatureAppearances.Default,
-                        pdfSignatureSettings.SignatureAppearances.Appearances);
-
-                        FilledSignatureField signatureField = new FilledSignatureField(returnObject.signatureAppearance);
+                        pdfSignatureSettings.SignatureAppearances.Appearances));
                         signatureField.Name = existingfield.Value;
                         signatureField.Position = new SignaturePosition(SignaturePosition.PageType.Specify, new int[] { 1 });
                         sigFields.Add(signatureField);
@@ -651,16 +647,16 @@ namespace PDFSnSBizRules
                     break;
             }
 
-            foreach (FilledSignatureField signatureFields in sigFields)
+            foreach (FilledSignatureField signatureField in sigFields)
             {
                 // For instant signing the reason, location and contact come from the appearance's
                 // text objects. Otherwise the default additional info is written into those text
                 // objects, so the text shown and the signature metadata match.
                 if (instantSigning)
                 {
-                    if (signatureFields.Appearance != null)
+                    if (signatureField.Appearance != null)
                     {
-                        foreach (PDFSnSLib.SignatureAppearanceObject appearanceObject in signatureFields.Appearance.Objects)
+                        foreach (PDFSnSLib.SignatureAppearanceObject appearanceObject in signatureField.Appearance.Objects)
                         {
                             var textObject = appearanceObject as TextObject;
                             if (textObject != null)
@@ -670,13 +666,13 @@ namespace PDFSnSBizRules
                                 switch (textObject.GetType().Name)
                                 {
                                     case "SigningReasonTextObject":
-                                        signatureFields.Reason = textObject.Text;
+                                        signatureField.Reason = textObject.Text;
                                         break;
                                     case "SigningLocationTextObject":
-                                        signatureFields.Location = textObject.Text;
+                                        signatureField.Location = textObject.Text;
                                         break;
                                     case "ContactInfoTextObject":
-                                        signatureFields.ContactInfo = textObject.Text;
+                                        signatureField.ContactInfo = textObject.Text;
                                         break;
                                 }
                             }
@@ -685,12 +681,12 @@ namespace PDFSnSBizRules
                 }
                 else if (pdfSignatureSettings.Signature.DefaultAdditionalInfo != null)
                 {
-                    signatureFields.ContactInfo = pdfSignatureSettings.Signature.DefaultAdditionalInfo.ContactInfo;
-                    signatureFields.Reason = pdfSignatureSettings.Signature.DefaultAdditionalInfo.Reason;
-                    signatureFields.Location = pdfSignatureSettings.Signature.DefaultAdditionalInfo.Location;
-                    if (signatureFields.Appearance != null)
+                    signatureField.ContactInfo = pdfSignatureSettings.Signature.DefaultAdditionalInfo.ContactInfo;
+                    signatureField.Reason = pdfSignatureSettings.Signature.DefaultAdditionalInfo.Reason;
+                    signatureField.Location = pdfSignatureSettings.Signature.DefaultAdditionalInfo.Location;
+                    if (signatureField.Appearance != null)
                     {
-                        foreach (PDFSnSLib.SignatureAppearanceObject appearanceObject in signatureFields.Appearance.Objects)
+                        foreach (PDFSnSLib.SignatureAppearanceObject appearanceObject in signatureField.Appearance.Objects)
                         {
                             var textObject = appearanceObject as TextObject;
                             if (textObject != null)
@@ -698,13 +694,13 @@ namespace PDFSnSBizRules
                                 switch (textObject.GetType().Name)
                                 {
                                     case "SigningReasonTextObject":
-                                        textObject.Text = signatureFields.Reason;
+                                        textObject.Text = signatureField.Reason;
                                         break;
                                     case "SigningLocationTextObject":
-                                        textObject.Text = signatureFields.Location;
+                                        textObject.Text = signatureField.Location;
                                         break;
                                     case "ContactInfoTextObject":
-                                        textObject.Text = signatureFields.ContactInfo;
+                                        textObject.Text = signatureField.ContactInfo;
                                         break;
                                 }
                             }
@@ -717,26 +713,26 @@ namespace PDFSnSBizRules
                 {
                     // Allow values not listed leave CertifyLevel at its default while Certify is
                     // still true.
-                    signatureFields.Certify = true;
+                    signatureField.Certify = true;
                     switch (pdfSignatureSettings.Signature.SignatureField.CertifiedSignatures.Allow)
                     {
                         case Allow.FORMFILL_ANNOT:
-                            signatureFields.CertifyLevel = CertifyLevel.CertifyLevelFormFillAnnot;
+                            signatureField.CertifyLevel = CertifyLevel.CertifyLevelFormFillAnnot;
                             break;
                         case Allow.NOCHANGE:
-                            signatureFields.CertifyLevel = CertifyLevel.CertifyLevelNoChange;
+                            signatureField.CertifyLevel = CertifyLevel.CertifyLevelNoChange;
                             break;
                         case Allow.ONLFORMFILL:
-                            signatureFields.CertifyLevel = CertifyLevel.CertifyLevelFormFill;
+                            signatureField.CertifyLevel = CertifyLevel.CertifyLevelFormFill;
                             break;
                     }
                 }
 
                 if(pdfSignatureSettings.Signature.LegalNoticeSettings != null && pdfSignatureSettings.Signature.LegalNoticeSettings.Show)
                 {
-                    signatureFields.LegalNotice = pdfSignatureSettings.Signature.LegalNoticeSettings.LegalNotice;
+                    signatureField.LegalNotice = pdfSignatureSettings.Signature.LegalNoticeSettings.LegalNotice;
                 }
-                signatureFields.SigningAlgorithm = pdfSignatureSettings.SignatureAlgorithm;
+                signatureField.SigningAlgorithm = pdfSignatureSettings.SignatureAlgorithm;
             }
 
             return sigFields;
@@ -971,24 +967,24 @@ namespace PDFSnSBizRules
                     List<PDFSnSLib.SignatureAppearanceObject> finalDisplayObjects = new List<PDFSnSLib.SignatureAppearanceObject>();
 
                     PDFSnSLib.SignatureAppearanceObject signatureAppearanceObject = null;
-                    foreach (Field fields in appearance.Fields)
+                    foreach (Field field in appearance.Fields)
                     {
-                        switch (fields.Type)
+                        switch (field.Type)
                         {
                             case FieldType.TEXT:
-                                switch (fields.Name)
+                                switch (field.Name)
                                 {
                                     case "SIGN_DATE":
-                                        signatureAppearanceObject = PrepareDateObject(fields);
+                                        signatureAppearanceObject = PrepareDateObject(field);
                                         break;
                                     default:
-                                        signatureAppearanceObject = PrepareTextObject(fields);
+                                        signatureAppearanceObject = PrepareTextObject(field);
                                         break;
 
                                 }
                                 break;
                             case FieldType.IMAGE:
-                                signatureAppearanceObject = PrepareImageObject(fields);
+                                signatureAppearanceObject = PrepareImageObject(field);
                                 break;
                         }
 
@@ -1006,7 +1002,7 @@ namespace PDFSnSBizRules
                     signatureAppearance = new PDFSnSLib.SignatureAppearance(new RectangleF(0, 0, appearance.Size.Width, appearance.Size.Hieght), finalDisplayObjects);
                     if (appearance.Border != null && appearance.Border.Enabled)
                     {
-                        signatureAppearance.BorderColor = Color.FromArgb((int)appearance.Border.Colour.R, (int)appearance.Border.Colour.G, (int)appearance.Border.Colour.B);
+                        signatureAppearance.BorderColor = Color.FromArgb(appearance.Border.Colour.R, appearance.Border.Colour.G, appearance.Border.Colour.B);
                     }
                     break;
                 }
@@ -1073,15 +1069,13 @@ namespace PDFSnSBizRules
                         new Point((int)field.Position.X, (int)field.Position.Y), // point
                         new Size((int)field.Position.Width, (int)field.Position.Height)), // size
                     format
-                    ); ;
+                    );
 
             _sigDateTxtObj.BoderColor = Color.Black;
             _sigDateTxtObj.Border = field.Border;
             
-            _sigDateTxtObj.Color = Color.FromArgb((int)field.Font.Colour.R, (int)field.Font.Colour.G, (int)field.Font.Colour.B);
-            // The font size is converted to float and the colour channels to int, so fractional
-            // colour values are truncated.
-            _sigDateTxtObj.Font = new Font(field.Font.Name, (float)field.Font.Size);
+            _sigDateTxtObj.Color = Color.FromArgb(field.Font.Colour.R, field.Font.Colour.G, field.Font.Colour.B);
+            _sigDateTxtObj.Font = new Font(field.Font.Name, field.Font.Size);
             _sigDateTxtObj.BorderRect = new Rectangle((int)field.BorderPosition.X, (int)field.BorderPosition.Y, (int)field.BorderPosition.Width, (int)field.BorderPosition.Height);
             _sigDateTxtObj.ShowLabels = field.LabelSpecified;
             _sigDateTxtObj.Label = field.LabelValue;
@@ -1124,14 +1118,14 @@ namespace PDFSnSBizRules
                         // the cached image so a new signature is always captured.
                         if (_multiplePdfs)
                         {
-                            if (vaComImageObject != null)
+                            if (wacomImageObject != null)
                             {
-                                return vaComImageObject;
+                                return wacomImageObject;
                             }
                         }
                         else
                         {
-                            vaComImageObject = null;
+                            wacomImageObject = null;
                         }
                         using (var wacomForm = new WacomFrom())
                         {
@@ -1149,12 +1143,12 @@ namespace PDFSnSBizRules
                                     // The cached tablet image uses the border rectangle for its
                                     // bounds, unlike file and base64 images, whose bounds come from
                                     // the field position.
-                                    vaComImageObject = new ImageObject(displayRect, sigImg);
-                                    vaComImageObject.Border = field.Border;
-                                    vaComImageObject.BoderColor = Color.FromArgb((int)field.Font.Colour.R, (int)field.Font.Colour.G, (int)field.Font.Colour.B);
-                                    vaComImageObject.Bounds = new Rectangle((int)field.BorderPosition.X, (int)field.BorderPosition.Y, (int)field.BorderPosition.Width, (int)field.BorderPosition.Height);
-                                    vaComImageObject.BorderRect = vaComImageObject.Bounds;
-                                    return vaComImageObject;
+                                    wacomImageObject = new ImageObject(displayRect, sigImg);
+                                    wacomImageObject.Border = field.Border;
+                                    wacomImageObject.BoderColor = Color.FromArgb(field.Font.Colour.R, field.Font.Colour.G, field.Font.Colour.B);
+                                    wacomImageObject.Bounds = new Rectangle((int)field.BorderPosition.X, (int)field.BorderPosition.Y, (int)field.BorderPosition.Width, (int)field.BorderPosition.Height);
+                                    wacomImageObject.BorderRect = wacomImageObject.Bounds;
+                                    return wacomImageObject;
                                 }
 
                                 // This exact message is compared in ToSigningInfo and passed through
@@ -1183,7 +1177,7 @@ namespace PDFSnSBizRules
 
             var imgObj = new ImageObject(displayRect, sigImg);
             imgObj.Border = field.Border;
-            imgObj.BoderColor = Color.FromArgb((int)field.Font.Colour.R, (int)field.Font.Colour.G, (int)field.Font.Colour.B);
+            imgObj.BoderColor = Color.FromArgb(field.Font.Colour.R, field.Font.Colour.G, field.Font.Colour.B);
             imgObj.Bounds = new Rectangle((int)field.Position.X, (int)field.Position.Y, (int)field.Position.Width, (int)field.Position.Height);
             imgObj.BorderRect = new Rectangle((int)field.BorderPosition.X, (int)field.BorderPosition.Y, (int)field.BorderPosition.Width, (int)field.BorderPosition.Height);
             return imgObj;
@@ -1594,8 +1588,8 @@ namespace PDFSnSBizRules
             // dereferences them.
             sigTxtObject.BoderColor = Color.Black;
             sigTxtObject.Border = field.Border;
-            sigTxtObject.Color = Color.FromArgb((int)field.Font.Colour.R, (int)field.Font.Colour.G, (int)field.Font.Colour.B);
-            sigTxtObject.Font = new Font(field.Font.Name, (float)field.Font.Size);
+            sigTxtObject.Color = Color.FromArgb(field.Font.Colour.R, field.Font.Colour.G, field.Font.Colour.B);
+            sigTxtObject.Font = new Font(field.Font.Name, field.Font.Size);
             sigTxtObject.Bounds = new Rectangle((int)field.Position.X, (int)field.Position.Y, (int)field.Position.Width, (int)field.Position.Height);
             sigTxtObject.BorderRect = new Rectangle((int)field.BorderPosition.X, (int)field.BorderPosition.Y, (int)field.BorderPosition.Width, (int)field.BorderPosition.Height);
             sigTxtObject.ShowLabels = field.LabelSpecified;
@@ -1834,11 +1828,10 @@ namespace PDFSnSBizRules
             var policyRecipients = new List<PDFSnSLib.Recipient>();
             foreach (PDFSnS.XML.Recipient xRec in xmlRecipients)
             {
-                var pRec =
+                policyRecipients.Add(
                     new PDFSnSLib.Recipient(
                         new X509Certificate2(Convert.FromBase64String(xRec.RecipientValue)),
-                        ToPermissions(xRec.Permission));
-                policyRecipients.Add((pRec));
+                        ToPermissions(xRec.Permission)));
             }
 
             return policyRecipients.ToArray();
@@ -1979,7 +1972,7 @@ namespace PDFSnSBizRules
                     }
 
                     // The timeout is set even when no proxy is used.
-                    policyConnectionInfo.Timeout = (int)connectionSettings.Timeout;
+                    policyConnectionInfo.Timeout = connectionSettings.Timeout;
                 }
             }
             catch (Exception ex)
@@ -2018,16 +2011,16 @@ namespace PDFSnSBizRules
             var store = new X509Store(StoreName.My);
             store.Open(OpenFlags.ReadOnly);
 
-            X509Certificate2Collection cert = store.Certificates.Find(
+            X509Certificate2Collection certificates = store.Certificates.Find(
                 findType,
                 signerAlias.Value,
                 false);
 
             X509Certificate2 _x509Cert = null;
 
-            if (cert.Count > 0)
+            if (certificates.Count > 0)
             {
-                _x509Cert = cert[0];
+                _x509Cert = certificates[0];
             }
 
             return _x509Cert;
@@ -2068,15 +2061,15 @@ namespace PDFSnSBizRules
                 (float)setting.WatermarkContainerBounds.Width,
                 (float)setting.WatermarkContainerBounds.Height);
 
-            wInfo.IsImage = setting.Content.UseText ? false : true;
+            wInfo.IsImage = !setting.Content.UseText;
             if (setting.Content.UseText)
             {
                 wInfo.Font = new Font(setting.Content.Font.Name, setting.Content.Font.Size, setting.Content.Font.Style);
                 wInfo.Text = setting.Content.Text;
                 wInfo.TextColor = Color.FromArgb(
-                    (int)setting.Content.Font.Colour.R,
-                    (int)setting.Content.Font.Colour.G,
-                    (int)setting.Content.Font.Colour.B);
+                    setting.Content.Font.Colour.R,
+                    setting.Content.Font.Colour.G,
+                    setting.Content.Font.Colour.B);
             }
             else
             {
