@@ -93,34 +93,28 @@ namespace PDFSnSBizRules
             _fixedsignature = new List<FixedSignature>();
             foreach (FixedSignature fixedSig in arrFixed)
             {
-                string nameString = null;
                 // A fixed entry with any other name is left out of both the list and
                 // _fixedsignature, which keeps their indexes aligned.
                 switch (fixedSig.Name)
                 {
                     case FixedSignatureName.TopLeft:
-                        nameString = PLM["PREF_SD_LVI_TOP_LEFT"];
-                        lstSavedFieldLocations.Items.Add(nameString);
+                        lstSavedFieldLocations.Items.Add(PLM["PREF_SD_LVI_TOP_LEFT"]);
                         _fixedsignature.Add(fixedSig);
                         break;
                     case FixedSignatureName.TopRight:
-                        nameString = PLM["PREF_SD_LVI_TOP_RIGHT"];
-                        lstSavedFieldLocations.Items.Add(nameString);
+                        lstSavedFieldLocations.Items.Add(PLM["PREF_SD_LVI_TOP_RIGHT"]);
                         _fixedsignature.Add(fixedSig);
                         break;
                     case FixedSignatureName.BottomLeft:
-                        nameString = PLM["PREF_SD_LVI_BOTTOM_LEFT"];
-                        lstSavedFieldLocations.Items.Add(nameString);
+                        lstSavedFieldLocations.Items.Add(PLM["PREF_SD_LVI_BOTTOM_LEFT"]);
                         _fixedsignature.Add(fixedSig);
                         break;
                     case FixedSignatureName.BottomRight:
-                        nameString = PLM["PREF_SD_LVI_BOTTOM_RIGHT"];
-                        lstSavedFieldLocations.Items.Add(nameString);
+                        lstSavedFieldLocations.Items.Add(PLM["PREF_SD_LVI_BOTTOM_RIGHT"]);
                         _fixedsignature.Add(fixedSig);
                         break;
                     case FixedSignatureName.Center:
-                        nameString = PLM["PREF_SD_LVI_CENTER"];
-                        lstSavedFieldLocations.Items.Add(nameString);
+                        lstSavedFieldLocations.Items.Add(PLM["PREF_SD_LVI_CENTER"]);
                         _fixedsignature.Add(fixedSig);
                         break;
                 }
@@ -234,8 +228,7 @@ namespace PDFSnSBizRules
             }
             if (IsFixedSigFieldSelected() == true)
             {
-                FixedSignature fixedsignature = _fixedsignature[selectedIndex];
-                ShowFixedFieldPreview(fixedsignature.Name);
+                ShowFixedFieldPreview(_fixedsignature[selectedIndex].Name);
                 // A fixed location carries no pages of its own, so the page checks are cleared
                 // while the page option is kept.
                 UncheckAllSelectedPages();
@@ -248,8 +241,7 @@ namespace PDFSnSBizRules
             // no event, so cboPages_SelectedIndexChanged would not run.
             chklstPages.Enabled = false;
             List<int> selectedPages = new List<int>();
-            PageType pageType = prefSig.SignOnPages.PageType;
-            switch (pageType)
+            switch (prefSig.SignOnPages.PageType)
             {
                 case PageType.First:
                     cboPages.SelectedIndex = 0;
@@ -290,14 +282,13 @@ namespace PDFSnSBizRules
         {
             Bitmap imgPreview = new Bitmap(picPreview.Width, picPreview.Height);
             Graphics g = Graphics.FromImage(imgPreview);
-            g.FillRectangle(Brushes.White, 0, 0, imgPreview.Width, imgPreview.Height); ;
+            g.FillRectangle(Brushes.White, 0, 0, imgPreview.Width, imgPreview.Height);
             g.DrawRectangle(new Pen(Color.Black), 0, 0, imgPreview.Width - 1, imgPreview.Height - 1);
             int selectedPage = -1;
 
             // One page is chosen to measure against. First and All use page 1, Last uses
             // _pageCount, and "any" uses the first non-empty entry of PageNos.
-            PageType pageType = prefSig.SignOnPages.PageType;
-            switch (pageType)
+            switch (prefSig.SignOnPages.PageType)
             {
                 case PageType.First:
                     selectedPage = 1;
@@ -328,8 +319,8 @@ namespace PDFSnSBizRules
                 return;
             }
 
-            PdfDocument hlpr = new PdfDocument(_sourcePdf, "");
-            RectangleF pageRect = hlpr.GetPageBounds(selectedPage);
+            PdfDocument document = new PdfDocument(_sourcePdf, "");
+            RectangleF pageRect = document.GetPageBounds(selectedPage);
             RectangleF rectPrefSig = new RectangleF((float)prefSig.Position.X, (float)prefSig.Position.Y, (float)prefSig.Position.Width, (float)prefSig.Position.Height);
 
             // A stored rectangle lying entirely outside this page's bounds shows only the blank
@@ -367,7 +358,7 @@ namespace PDFSnSBizRules
         {
             Bitmap imgPreview = new Bitmap(picPreview.Width, picPreview.Height);
             Graphics g = Graphics.FromImage(imgPreview);
-            g.FillRectangle(Brushes.White, 0, 0, imgPreview.Width, imgPreview.Height); ;
+            g.FillRectangle(Brushes.White, 0, 0, imgPreview.Width, imgPreview.Height);
 
             g.DrawRectangle(new Pen(Color.Black), 0, 0, imgPreview.Width - 1, imgPreview.Height - 1);
 
@@ -446,16 +437,14 @@ namespace PDFSnSBizRules
             {
                 emptySigField.Position.Position = SignaturePosition.DefaultSignaturePosition.CUSTOM;
                 PreferredSignature prefSig = _prefferedSignature[prefSigFieldSelectedIndex];
-                RectangleF prefSigPosition = new RectangleF((float)prefSig.Position.X, (float)prefSig.Position.Y, (float)prefSig.Position.Width, (float)prefSig.Position.Height);
-                emptySigField.Position.Rect = prefSigPosition;
+                emptySigField.Position.Rect = new RectangleF((float)prefSig.Position.X, (float)prefSig.Position.Y, (float)prefSig.Position.Width, (float)prefSig.Position.Height);
                 // A custom field takes the preferred signature's name and its stored rectangle
                 // unchanged.
                 emptySigField.Name = prefSig.Name;
             }
             if (cboPages.SelectedIndex != -1)
             {
-                SignaturePosition.PageType pageType = (SignaturePosition.PageType)cboPages.Tag;
-                switch (pageType)
+                switch ((SignaturePosition.PageType)cboPages.Tag)
                 {
                     case SignaturePosition.PageType.FIRST:
                         {
@@ -548,7 +537,7 @@ namespace PDFSnSBizRules
         {
             Bitmap imgPreview = new Bitmap(picPreview.Width, picPreview.Height);
             Graphics g = Graphics.FromImage(imgPreview);
-            g.FillRectangle(Brushes.White, 0, 0, imgPreview.Width, imgPreview.Height); ;
+            g.FillRectangle(Brushes.White, 0, 0, imgPreview.Width, imgPreview.Height);
 
             g.DrawRectangle(new Pen(Color.Black), 0, 0, imgPreview.Width - 1, imgPreview.Height - 1);
             picPreview.Image = imgPreview;

@@ -85,8 +85,7 @@ namespace PDFSnSBizRules
                 case SignaturePosition.PageType.LastPage:
                     if (operation == PDFSnSBizRules.Operation.SIGN_SEAL)
                     {
-                        string msg = _language_mgr["MSGP_SIGN_SEAL_PAGE_NO_ERR"];
-                        throw new Exception(msg);
+                        throw new Exception(_language_mgr["MSGP_SIGN_SEAL_PAGE_NO_ERR"]);
                     }
                     break;
                 case SignaturePosition.PageType.Custom:
@@ -95,8 +94,7 @@ namespace PDFSnSBizRules
                     {
                         if (pageNumber > numberOfPages)
                         {
-                            string msg = _language_mgr["MSGP_SIGN_SEAL_PAGE_NO_ERR"];
-                            throw new Exception(msg);
+                            throw new Exception(_language_mgr["MSGP_SIGN_SEAL_PAGE_NO_ERR"]);
                         }
                     }
                     break;
@@ -249,9 +247,7 @@ namespace PDFSnSBizRules
         private static int CheckCreateNewField(CreateNewField createNewField)
         {
             int returnVal = 0;
-            CreateNewFieldUse createNewUse = createNewField.Use;
-
-            switch (createNewUse)
+            switch (createNewField.Use)
             {
                 case CreateNewFieldUse.Preferred:
                     //find out if the one preffered exsists in file

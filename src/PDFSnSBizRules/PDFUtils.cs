@@ -269,12 +269,12 @@ namespace PDFSnSBizRules
             }
             catch (IOException)
             {
-                errorDescription = PLM["CANNOT_SIGN_DOCUMENT_INVALID_PASSWORD"]; ;
+                errorDescription = PLM["CANNOT_SIGN_DOCUMENT_INVALID_PASSWORD"];
                 return false;
             }
             catch (FormatException)
             {
-                errorDescription = PLM["CANNOT_SIGN_DOCUMENT_INVALID_PASSWORD"]; ;
+                errorDescription = PLM["CANNOT_SIGN_DOCUMENT_INVALID_PASSWORD"];
                 return false;
             }
 
@@ -332,7 +332,7 @@ namespace PDFSnSBizRules
             }
             catch (FormatException)
             {
-                errorDescription = PLM["CANNOT_SIGN_DOCUMENT_INVALID_PASSWORD"]; ;
+                errorDescription = PLM["CANNOT_SIGN_DOCUMENT_INVALID_PASSWORD"];
                 return false;
             }
 
@@ -508,11 +508,9 @@ namespace PDFSnSBizRules
             if (!File.Exists(pdfFileName))
                 throw new IOException("File does not exsist");
 
-            PdfReader reader = null;
             try
             {
-                reader = new PdfReader(pdfFileName);
-                return reader;
+                return new PdfReader(pdfFileName);
             }
             catch (IOException)
             {
@@ -687,24 +685,24 @@ namespace PDFSnSBizRules
                                 string[] lines = text.Split('\n');
                                 if (lines.Length > 0)
                                 {
-                                    int c = 0;
+                                    int lineIndex = 0;
                                     // The wrap width is an estimate of about 6 pixels per
                                     // character. Example: a border width of 120 gives 20
                                     // characters per line.
-                                    int count = Convert.ToInt16(rectBorder.Width / 6d);
+                                    int charsPerLine = Convert.ToInt16(rectBorder.Width / 6d);
                                     foreach (string line in lines)
                                     {
-                                        if (line.Length > count)
+                                        if (line.Length > charsPerLine)
                                         {
-                                            List<string> strLineLst = PDFUtils.WrappStrings(line.Trim(), count);
-                                            for (int i1 = 0; i1 < strLineLst.Count; i1++)
+                                            List<string> strLineLst = PDFUtils.WrappStrings(line.Trim(), charsPerLine);
+                                            for (int j = 0; j < strLineLst.Count; j++)
                                             {
-                                                graphics.DrawString(strLineLst[i1].Trim(),
+                                                graphics.DrawString(strLineLst[j].Trim(),
                                                    font,
                                                    sb,
                                                    new PointF(
                                                    rect.X,
-                                                   rect.Y + (rect.Height * c++)));
+                                                   rect.Y + (rect.Height * lineIndex++)));
                                             }
                                         }
                                         else
@@ -714,7 +712,7 @@ namespace PDFSnSBizRules
                                                sb,
                                                new PointF(
                                                rect.X,
-                                               rect.Y + (rect.Height * c++)));
+                                               rect.Y + (rect.Height * lineIndex++)));
                                         }
                                     }
                                 }
@@ -1140,23 +1138,21 @@ namespace PDFSnSBizRules
             {
 
                 int BeginIndex = 0;
-                int EndIndex = txtWidth;
-                string strToChk = "";
+                int chunkLength = txtWidth;
 
                 while (BeginIndex < OrigOuValue.Length)
                 {
                     // Each chunk is cut with the remaining length clamped to txtWidth. Example:
                     // length 25, width 10 gives chunks of 10, 10 and 5.
-                    strToChk = OrigOuValue.Substring(BeginIndex, EndIndex);
-                    strLineLst.Add(strToChk);
-                    BeginIndex = BeginIndex + EndIndex;
+                    strLineLst.Add(OrigOuValue.Substring(BeginIndex, chunkLength));
+                    BeginIndex = BeginIndex + chunkLength;
                     if ((OrigOuValue.Length - BeginIndex) > txtWidth)
                     {
-                        EndIndex = txtWidth;
+                        chunkLength = txtWidth;
                     }
                     else
                     {
-                        EndIndex = OrigOuValue.Length - BeginIndex;
+                        chunkLength = OrigOuValue.Length - BeginIndex;
                     }
                 }
 
@@ -1164,14 +1160,14 @@ namespace PDFSnSBizRules
                 int charNo = 0;
                 string[] chars = new string[] { " ", @"\", @"/", ".", "-", "@" };
                 string chkStr = " \\/.-@";
-                string str1 = "";
-                string str2 = "";
+                string head = "";
+                string carry = "";
                 for (int i = 0; i < strLineLst.Count; i++)
                 {
                     // The text after the last break in the previous chunk is carried into this
                     // one, so words cut at a chunk edge are joined again before the next break is
                     // looked for.
-                    string strLine = str2 + strLineLst[i];
+                    string strLine = carry + strLineLst[i];
                     lastChar = -1;
                     charNo = 0;
                     bool SpaceFound = false;
@@ -1201,7 +1197,7 @@ namespace PDFSnSBizRules
                     if (lastChar <= 0)
                     {
                         resultLst.Add(strLine);
-                        str2 = "";
+                        carry = "";
                     }
                     else
                     {
@@ -1217,15 +1213,15 @@ namespace PDFSnSBizRules
                             }
                         }
 
-                        string lastC = strLine.Substring((strLine.Length) - 1, 1).ToString();
+                        string lastC = strLine.Substring((strLine.Length) - 1, 1);
                         // When the line does not end on a break character, it is split at the last
                         // break. The tail after the break is carried into the next chunk.
                         if (!chkStr.Contains(lastC))
                         {
-                            str1 = strLine.Substring(0, lastChar);
-                            str2 = strLine.Substring(lastChar, strLine.Length - lastChar);
+                            head = strLine.Substring(0, lastChar);
+                            carry = strLine.Substring(lastChar, strLine.Length - lastChar);
 
-                            resultLst.Add(str1);
+                            resultLst.Add(head);
                         }
                         else
                         {
@@ -1234,14 +1230,14 @@ namespace PDFSnSBizRules
                             if (!SpaceFound)
                             {
                                 resultLst.Add(strLine);
-                                str2 = "";
+                                carry = "";
                             }
                             else
                             {
-                                str1 = strLine.Substring(0, lastChar);
-                                str2 = strLine.Substring(lastChar, strLine.Length - lastChar);
+                                head = strLine.Substring(0, lastChar);
+                                carry = strLine.Substring(lastChar, strLine.Length - lastChar);
 
-                                resultLst.Add(str1);
+                                resultLst.Add(head);
                             }
                         }
                     }
@@ -1254,20 +1250,20 @@ namespace PDFSnSBizRules
 
         public static string GetFileType(string ext)
         {
-            RegistryKey RK = null;
-            RegistryKey rk2 = null;
+            RegistryKey classesRoot = null;
+            RegistryKey subKey = null;
             string returnValue = "";
             try
             {
-                RK = Registry.ClassesRoot;
-                rk2 = RK.OpenSubKey(ext);
+                classesRoot = Registry.ClassesRoot;
+                subKey = classesRoot.OpenSubKey(ext);
 
                 // A value equal to the extension itself is treated as "no class name" and is not
                 // followed.
-                if (rk2 != null && (string)rk2.GetValue("", ext) != ext)
+                if (subKey != null && (string)subKey.GetValue("", ext) != ext)
                 {
-                    rk2 = RK.OpenSubKey((string)rk2.GetValue("", ext));
-                    returnValue = rk2 == null ? "" : (string)rk2.GetValue("", "");
+                    subKey = classesRoot.OpenSubKey((string)subKey.GetValue("", ext));
+                    returnValue = subKey == null ? "" : (string)subKey.GetValue("", "");
                 }
 
                 // Without a registered description, the text "EXT File" is built from the
@@ -1281,21 +1277,20 @@ namespace PDFSnSBizRules
             }
             finally
             {
-                if (rk2 != null)
+                if (subKey != null)
                 {
-                    rk2.Close();
+                    subKey.Close();
                 }
 
-                if (RK != null)
+                if (classesRoot != null)
                 {
-                    RK.Close();
+                    classesRoot.Close();
                 }
             }
         }
 
         public static Image ScaleBitmap(Bitmap dest, Bitmap src)
         {
-            Rectangle original = new Rectangle();
             Rectangle scaled = new Rectangle();
             scaled.Width = dest.Width;
             scaled.Height = dest.Height;
@@ -1303,8 +1298,6 @@ namespace PDFSnSBizRules
             {
                 Brush brush = new SolidBrush(Color.White);
                 g.FillRectangle(brush, scaled);
-                original.Width = src.Width;
-                original.Height = src.Height;
                 // Uses the same aspect rule as ScaleToFit. Only the scaled size is used for the
                 // new bitmap; the X and Y offsets are computed but not applied to it.
                 if (dest.Height * src.Width > dest.Width * src.Height)
