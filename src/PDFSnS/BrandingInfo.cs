@@ -170,54 +170,54 @@ namespace PDFSnS
             // here.
             using (Stream mStream = new System.IO.FileStream(PDFUtils.InstallPath + "\\Branding\\Branding.dll", FileMode.Open, FileAccess.Read))//read the Branding.dll file
             using (ResourceReader rr = new ResourceReader(mStream))
-            foreach (DictionaryEntry strRow in rr)
+            foreach (DictionaryEntry entry in rr)
             {
                 // Keys match case-sensitively. The file's "WebsiteLink" and
                 // "OnlineVerificationBanner" feed WebSiteLink and VerificationBanner. Unknown keys
                 // are ignored.
-                switch (strRow.Key.ToString())
+                switch (entry.Key.ToString())
                 {
                     case "CompanyName":
-                        this._companyName = strRow.Value.ToString();
+                        this._companyName = entry.Value.ToString();
                         break;
                     case "WebsiteLink":
-                        this._webSiteLink = strRow.Value.ToString();
+                        this._webSiteLink = entry.Value.ToString();
                         break;
                     case "SupportAddress":
-                        this._supportAddress = strRow.Value.ToString();
+                        this._supportAddress = entry.Value.ToString();
                         break;
                     case "CopyRights":
-                        this._copyRights = strRow.Value.ToString();
+                        this._copyRights = entry.Value.ToString();
                         break;
                     case "BannerImage":
                         // A value that is not a Bitmap leaves the image null rather than failing.
-                        this._bannerImage = strRow.Value as System.Drawing.Bitmap;
+                        this._bannerImage = entry.Value as System.Drawing.Bitmap;
                         break;
                     case "CompanyLogo":
-                        this._companyLogo = strRow.Value as System.Drawing.Bitmap;
+                        this._companyLogo = entry.Value as System.Drawing.Bitmap;
                         break;
                     case "OnlineVerificationBanner":
-                        this._verificationBanner = strRow.Value as System.Drawing.Bitmap;
+                        this._verificationBanner = entry.Value as System.Drawing.Bitmap;
                         break;
                     case "FeedBack":
-                        this._feedBack = strRow.Value.ToString();
+                        this._feedBack = entry.Value.ToString();
                         break;
                     case "OrderingInformation":
-                        this._orderingInformnation = strRow.Value.ToString();
+                        this._orderingInformnation = entry.Value.ToString();
                         break;
                     case "FreeCertificate":
-                        this._freeCertficate = strRow.Value.ToString();
+                        this._freeCertficate = entry.Value.ToString();
                         break;
                     case "RequestOtherLanguages":
-                        this.requestOtherLanguages = strRow.Value.ToString();
+                        this.requestOtherLanguages = entry.Value.ToString();
                         break;
                     case "AboutThisService":
-                        this._aboutThisService = strRow.Value.ToString();
+                        this._aboutThisService = entry.Value.ToString();
                         break;
                     case "Brand":
                         // Unlike the other keys, a non-boolean value here throws
                         // InvalidCastException and stops the load.
-                        this._brand = (bool)strRow.Value;
+                        this._brand = (bool)entry.Value;
                         break;
                     default:
                         break;

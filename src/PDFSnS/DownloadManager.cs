@@ -94,23 +94,23 @@ namespace PDFSnS
             /// </summary>
             public void LoadIEProxySettings()
             {
-                IWebProxy idf = WebRequest.DefaultWebProxy;
-                Uri x = new Uri("http://www.google.com");
+                IWebProxy defaultProxy = WebRequest.DefaultWebProxy;
+                Uri probeUri = new Uri("http://www.google.com");
                 // GetProxy returns the destination itself when the request would go direct, so
                 // only a different URI is taken as a proxy. With none, UseProxy is cleared and the
                 // other fields keep their previous values.
-                Uri uri = idf.GetProxy(x);
-                _useProxy = uri != x;
+                Uri uri = defaultProxy.GetProxy(probeUri);
+                _useProxy = uri != probeUri;
                 if (_useProxy)
                 {
                     _proxyAddress = uri.Host;
                     _proxyPort = uri.Port;
                     // Taken from whether the probe address itself bypasses the proxy.
-                    _bypassProxyForLocalConnections = idf.IsBypassed(x);
-                    if (idf.Credentials != null)
+                    _bypassProxyForLocalConnections = defaultProxy.IsBypassed(probeUri);
+                    if (defaultProxy.Credentials != null)
                     {
                         // Only Basic credentials for the probe address are read.
-                        NetworkCredential nc = (NetworkCredential)idf.Credentials.GetCredential(x, "Basic");
+                        NetworkCredential nc = defaultProxy.Credentials.GetCredential(probeUri, "Basic");
                         if (nc != null)
                         {
                             _needAuthentication = true;

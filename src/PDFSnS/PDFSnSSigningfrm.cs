@@ -44,7 +44,7 @@ namespace PDFSnS
         private SignExistingField[] Signingfields;
         private string fileName;
         private bool childCheked;
-        private bool check;
+        private bool _checkingTreeNode;
         private bool _formEnabledChanging;
         private PSSLanguageManager PLM = PSSLanguageManager.Instance;
 
@@ -255,18 +255,18 @@ namespace PDFSnS
             btnOpenPdf.Text = PLM["PSM_BTN_OPEN_PDF_SNS"];
 
 
-            this.cmbSigningReason.Items.Add(PLM["TXT_DLG_PDF_SIGNING_CB_DOC_APPROVING"].ToString());
-            this.cmbSigningReason.Items.Add(PLM["TXT_DLG_PDF_SIGNING_CB_DOC_AUTHOR"].ToString());
-            this.cmbSigningReason.Items.Add(PLM["TXT_DLG_PDF_SIGNING_CB_DOC_REVIEWED"].ToString());
-            this.cmbSigningReason.Items.Add(PLM["TXT_DLG_PDF_SIGNING_CB_DOC_REVIEW_READY"].ToString());
-            this.cmbSigningReason.Items.Add(PLM["TXT_DLG_PDF_SIGNING_CB_DOC_CERTIFIED"].ToString());
+            this.cmbSigningReason.Items.Add(PLM["TXT_DLG_PDF_SIGNING_CB_DOC_APPROVING"]);
+            this.cmbSigningReason.Items.Add(PLM["TXT_DLG_PDF_SIGNING_CB_DOC_AUTHOR"]);
+            this.cmbSigningReason.Items.Add(PLM["TXT_DLG_PDF_SIGNING_CB_DOC_REVIEWED"]);
+            this.cmbSigningReason.Items.Add(PLM["TXT_DLG_PDF_SIGNING_CB_DOC_REVIEW_READY"]);
+            this.cmbSigningReason.Items.Add(PLM["TXT_DLG_PDF_SIGNING_CB_DOC_CERTIFIED"]);
             this.cmbSigningReason.SelectedIndex = 0;
 
             // The order of these items must follow the Allow enum. SaveCertifiedSignatures stores
             // SelectedIndex as Allow, and SetCertifySignatures reads it back as an index.
-            this.cmbCertifySig.Items.Add(PLM["CMB_DLG_CERT_NO_CHNAGES"].ToString());
-            this.cmbCertifySig.Items.Add(PLM["CMB_DLG_FORM_FILLING"].ToString());
-            this.cmbCertifySig.Items.Add(PLM["CMB_DLG_FORM_FILLING_ANNOTATIONS"].ToString());
+            this.cmbCertifySig.Items.Add(PLM["CMB_DLG_CERT_NO_CHNAGES"]);
+            this.cmbCertifySig.Items.Add(PLM["CMB_DLG_FORM_FILLING"]);
+            this.cmbCertifySig.Items.Add(PLM["CMB_DLG_FORM_FILLING_ANNOTATIONS"]);
             this.cmbCertifySig.SelectedIndex = 0;
             lblLegalNotice.Text = PLM["LBL_DLG_PDF_SIGNING_LEGAL_NOTICE"];
             lblSigningPolicy.Text = PLM["LBL_DLG_PDF_SIGNING_SIGNING_POLICY"];
@@ -620,32 +620,26 @@ namespace PDFSnS
             _fixedsignature = new List<FixedSignature>(); 
 		foreach (FixedSignature fSig in fSigs)
             {
-                string str;
                 switch (fSig.Name)
                 {
                     case FixedSignatureName.BottomLeft:
-                        str = PLM["PREF_SD_LVI_BOTTOM_LEFT"];
-                        lstNewSigField.Items.Add(str);
+                        lstNewSigField.Items.Add(PLM["PREF_SD_LVI_BOTTOM_LEFT"]);
 			_fixedsignature.Add(fSig);
                         break;
                     case FixedSignatureName.BottomRight:
-                        str = PLM["PREF_SD_LVI_BOTTOM_RIGHT"];
-                        lstNewSigField.Items.Add(str);
+                        lstNewSigField.Items.Add(PLM["PREF_SD_LVI_BOTTOM_RIGHT"]);
 			_fixedsignature.Add(fSig);
                         break;
                     case FixedSignatureName.Center:
-                        str = PLM["PREF_SD_LVI_CENTER"];
-                        lstNewSigField.Items.Add(str);
+                        lstNewSigField.Items.Add(PLM["PREF_SD_LVI_CENTER"]);
 			_fixedsignature.Add(fSig);
                         break;
                     case FixedSignatureName.TopLeft:
-                        str = PLM["PREF_SD_LVI_TOP_LEFT"];
-                        lstNewSigField.Items.Add(str);
+                        lstNewSigField.Items.Add(PLM["PREF_SD_LVI_TOP_LEFT"]);
 			_fixedsignature.Add(fSig);
                         break;
                     case FixedSignatureName.TopRight:
-                        str = PLM["PREF_SD_LVI_TOP_RIGHT"];
-                        lstNewSigField.Items.Add(str);
+                        lstNewSigField.Items.Add(PLM["PREF_SD_LVI_TOP_RIGHT"]);
 			_fixedsignature.Add(fSig);
                         break;
                     default:
@@ -776,7 +770,7 @@ namespace PDFSnS
             }
             else
             {
-                SetDefaultSigner((DefaultSignerAlias)SigningSettings.Signer.DefaultSignerAlias);
+                SetDefaultSigner(SigningSettings.Signer.DefaultSignerAlias);
             }
         }
 
@@ -900,13 +894,13 @@ namespace PDFSnS
             // _prefferedSignature[1].
             if (lstNewSigField.SelectedIndex + 1 <= _fixedsignature.Count)
             {
-                FixedSignature fSig = (FixedSignature)_fixedsignature[lstNewSigField.SelectedIndex];
+                FixedSignature fSig = _fixedsignature[lstNewSigField.SelectedIndex];
                 sigName = fSig.SignatureAppearanceName;
                 pages = fSig.SignOnPages;
 	        }
             else
             {
-                PreferredSignature pSig = (PreferredSignature)_prefferedSignature[lstNewSigField.SelectedIndex - _fixedsignature.Count];
+                PreferredSignature pSig = _prefferedSignature[lstNewSigField.SelectedIndex - _fixedsignature.Count];
                 sigName = pSig.SignatureAppearanceName;
                 pages = pSig.SignOnPages;
             }
@@ -964,14 +958,14 @@ namespace PDFSnS
 
                 if (lstNewSigField.SelectedIndex + 1 <= _fixedsignature.Count)
                 {
-                    FixedSignature fSig = (FixedSignature)_fixedsignature[lstNewSigField.SelectedIndex];
+                    FixedSignature fSig = _fixedsignature[lstNewSigField.SelectedIndex];
                     if (cmbSigAppearance.SelectedItem != null)
                         fSig.SignatureAppearanceName = (string)cmbSigAppearance.SelectedItem;
                     pages = fSig.SignOnPages;
                 }
                 else
                 {
-                    PreferredSignature pSig = (PreferredSignature)_prefferedSignature[lstNewSigField.SelectedIndex - _fixedsignature.Count];
+                    PreferredSignature pSig = _prefferedSignature[lstNewSigField.SelectedIndex - _fixedsignature.Count];
                     if (cmbSigAppearance.SelectedItem != null)
                         pSig.SignatureAppearanceName = (string)cmbSigAppearance.SelectedItem;
                     pages = pSig.SignOnPages;
@@ -993,19 +987,19 @@ namespace PDFSnS
                         if (IsSignNSeal == true)
                         {
                             pages.PageType = PageType.any;
-                            string Pgs1 = "";
+                            string pageNos = "";
                             // This is the inverse of the mapping in
                             // lstNewSigField_SelectedIndexChanged. The index drops by 1 here
                             // because there is no All entry, and by 2 otherwise. Indices 2 and 4
                             // give "1,3".
                             foreach (int pg in lstPageSelection.SelectedIndices)
-                                Pgs1 = Pgs1 + (pg - 1).ToString() + ",";
+                                pageNos = pageNos + (pg - 1).ToString() + ",";
                             // The trailing comma is dropped only when the string is longer than
                             // two characters. A single one-digit page stays as "1,", which the
                             // reader accepts because it skips empty pieces.
-                            if (Pgs1.Length > 2)
-                                Pgs1 = Pgs1.Substring(0, Pgs1.Length - 1);
-                            pages.PageNos = Pgs1;
+                            if (pageNos.Length > 2)
+                                pageNos = pageNos.Substring(0, pageNos.Length - 1);
+                            pages.PageNos = pageNos;
                         }
                         else
                         {
@@ -1014,12 +1008,12 @@ namespace PDFSnS
                             else
                             {
                                 pages.PageType = PageType.any;
-                                string Pgs1 = "";
+                                string pageNos = "";
                                 foreach (int pg in lstPageSelection.SelectedIndices)
-                                    Pgs1 = Pgs1 + (pg - 2).ToString() + ",";
-                                if (Pgs1.Length > 2)
-                                    Pgs1 = Pgs1.Substring(0, Pgs1.Length - 1);
-                                pages.PageNos = Pgs1;
+                                    pageNos = pageNos + (pg - 2).ToString() + ",";
+                                if (pageNos.Length > 2)
+                                    pageNos = pageNos.Substring(0, pageNos.Length - 1);
+                                pages.PageNos = pageNos;
                             }
                         }
                         break;
@@ -1077,13 +1071,13 @@ namespace PDFSnS
                 {
                     if (lstNewSigField.SelectedIndex + 1 <= _fixedsignature.Count)
                     {
-                        FixedSignature fSig = (FixedSignature)_fixedsignature[lstNewSigField.SelectedIndex];
+                        FixedSignature fSig = _fixedsignature[lstNewSigField.SelectedIndex];
                         if (cmbSigAppearance.SelectedItem != null)
                             fSig.SignatureAppearanceName = (string)cmbSigAppearance.SelectedItem;
                     }
                     else
                     {
-                        PreferredSignature pSig = (PreferredSignature)_prefferedSignature[lstNewSigField.SelectedIndex - _fixedsignature.Count];
+                        PreferredSignature pSig = _prefferedSignature[lstNewSigField.SelectedIndex - _fixedsignature.Count];
                         if (cmbSigAppearance.SelectedItem != null)
                             pSig.SignatureAppearanceName = (string)cmbSigAppearance.SelectedItem;
                     }
@@ -1105,11 +1099,11 @@ namespace PDFSnS
                 int index = lstNewSigField.SelectedIndices[0];
                 if (index < _fixedsignature.Count)
                 {
-                    sigLoc = (FixedSignature)_fixedsignature[index];
+                    sigLoc = _fixedsignature[index];
                 }
                 else
                 {
-                    sigLoc = (PreferredSignature)_prefferedSignature[index - _fixedsignature.Count];
+                    sigLoc = _prefferedSignature[index - _fixedsignature.Count];
                     
                 }
             }
@@ -1140,7 +1134,7 @@ namespace PDFSnS
                             p.Position.Y = (decimal)sigField.Position.Rect.Y;
                             p.Position.Width = (decimal)sigField.Position.Rect.Width;
                             p.Position.Height = (decimal)sigField.Position.Rect.Height;
-                            sigLoc = (PreferredSignature)p;
+                            sigLoc = p;
                             break;
                         }
                     }
@@ -1349,8 +1343,8 @@ namespace PDFSnS
                    return S1.Name.CompareTo(S2.Name);
                });
 
-                string ItemAssgined = string.Empty;
-                TreeNode allItems = null;
+                string currentGroupName = string.Empty;
+                TreeNode currentGroup = null;
 
                 foreach (PDFSnSLib.SignatureField sigField in _sigFields)
                 {
@@ -1360,32 +1354,32 @@ namespace PDFSnS
                         // 1", "Sig 2" and "Witness" give a group "Sig" with two fields and a group
                         // "Witness" with one.
                         string[] sigNm = sigField.Name.Trim().Split(' ');
-                        if (!ItemAssgined.Equals(sigNm[0].ToString().Trim()))
+                        if (!currentGroupName.Equals(sigNm[0].Trim()))
                         {
-                            ItemAssgined = sigNm[0].ToString().Trim();
-                            allItems = treeviewBlanckSignature.Nodes.Add(ItemAssgined);
-                            allItems.ToolTipText = ItemAssgined;
+                            currentGroupName = sigNm[0].Trim();
+                            currentGroup = treeviewBlanckSignature.Nodes.Add(currentGroupName);
+                            currentGroup.ToolTipText = currentGroupName;
                         }
-                        if (allItems != null)
+                        if (currentGroup != null)
                         {
-                            TreeNode n1 = new TreeNode(sigField.Name.Trim());
-                            n1.Tag = sigField;
-                            n1.ToolTipText = sigField.Name.Trim();
-                            allItems.Nodes.Add(n1);
+                            TreeNode fieldNode = new TreeNode(sigField.Name.Trim());
+                            fieldNode.Tag = sigField;
+                            fieldNode.ToolTipText = sigField.Name.Trim();
+                            currentGroup.Nodes.Add(fieldNode);
                         }
                     }
                 }
-                foreach (TreeNode a in treeviewBlanckSignature.Nodes)
+                foreach (TreeNode groupNode in treeviewBlanckSignature.Nodes)
                 {
                     // A group holding a single field is turned into that field. It takes the
                     // field's text and Tag and loses its child, so "Witness" above becomes a plain
                     // leaf.
-                    if (a.Nodes.Count == 1)
+                    if (groupNode.Nodes.Count == 1)
                     {
-                        TreeNode node = (TreeNode)a.Nodes[0].Clone();
-                        a.Nodes.Remove(a.Nodes[0]);
-                        a.Text = node.Text;
-                        a.Tag = node.Tag;
+                        TreeNode node = (TreeNode)groupNode.Nodes[0].Clone();
+                        groupNode.Nodes.Remove(groupNode.Nodes[0]);
+                        groupNode.Text = node.Text;
+                        groupNode.Tag = node.Tag;
                     }
                 }
             }
@@ -1473,14 +1467,13 @@ namespace PDFSnS
                 }
                 EnumiratePageSelection();
             }
-            else if (e.Node.Checked && !check)
+            else if (e.Node.Checked && !_checkingTreeNode)
             {
                 // For single selection, the checked node is remembered, the whole tree is cleared,
-                // and the node is checked again. The check flag stops the AfterCheck calls raised
-                // by CheckTreeNode from repeating this. childCheked tells the save buttons that a
-                // field is checked.
-                TreeNode currentNode = new TreeNode();
-                currentNode = (TreeNode)e.Node.Clone();
+                // and the node is checked again. The _checkingTreeNode flag stops the AfterCheck
+                // calls raised by CheckTreeNode from repeating this. childCheked tells the save
+                // buttons that a field is checked.
+                TreeNode currentNode = (TreeNode)e.Node.Clone();
                 UncheckAllNodes(treeviewBlanckSignature.Nodes);
                 CheckTreeNode(treeviewBlanckSignature.Nodes, currentNode);
                 childCheked = true;
@@ -1512,16 +1505,16 @@ namespace PDFSnS
             {
                 if (treeNode.Text.Equals(node.Text))
                 {
-                    // check stays true while the Checked changes below raise AfterCheck. Matching
-                    // is by node text, so the first node with that text wins. Picking a group
-                    // checks only its first field.
-                    check = true;
+                    // _checkingTreeNode stays true while the Checked changes below raise
+                    // AfterCheck. Matching is by node text, so the first node with that text wins.
+                    // Picking a group checks only its first field.
+                    _checkingTreeNode = true;
                     treeNode.Checked = true;
                     if (treeNode.Parent != null)
                         treeNode.Parent.Checked = true;
                     if (treeNode.Nodes.Count > 0)
                         treeNode.Nodes[0].Checked = true;
-                    check = false;
+                    _checkingTreeNode = false;
                     break;
                 }
                 else
