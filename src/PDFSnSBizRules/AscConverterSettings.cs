@@ -109,11 +109,11 @@ namespace PDFSnSBizRules
             // previous settings.
             _settings.Clear();
 
-            foreach (XmlNode h in nodes)
+            foreach (XmlNode entry in nodes)
             {
                 // A duplicate key or an entry without a key attribute throws here, leaving the
                 // dictionary only partly filled.
-                _settings.Add(h.Attributes["key"].Value, h.InnerText);
+                _settings.Add(entry.Attributes["key"].Value, entry.InnerText);
             }
         }
 
@@ -139,7 +139,7 @@ namespace PDFSnSBizRules
             doc.AppendChild(decl);
 
             XmlElement root = doc.CreateElement("Options");
-            XmlNode sNode = doc.AppendChild(root);
+            doc.AppendChild(root);
 
             // now save the dictionary to file
             foreach (KeyValuePair<string, string> pair in _settings)
@@ -147,7 +147,7 @@ namespace PDFSnSBizRules
                 XmlElement entry = doc.CreateElement("entry");
                 entry.SetAttribute("key", pair.Key);
                 entry.InnerText = string.IsNullOrEmpty(pair.Value) ? string.Empty : pair.Value;
-                sNode.AppendChild(entry);
+                root.AppendChild(entry);
             }
 
             // write to file

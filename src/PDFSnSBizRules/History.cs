@@ -52,20 +52,20 @@ namespace PDFSnSBizRules
 		{
 			HistoryItem _historyItem = new HistoryItem();
 
-			String temp = "";
+			String dateTimeText = "";
 			while(xmlReader.Read())
 			{
 				if(xmlReader.NodeType == XmlNodeType.Element)
 				{
 					if(xmlReader.LocalName == "Date")
 					{
-						temp = xmlReader.ReadString();
+						dateTimeText = xmlReader.ReadString();
 					}
 					else if(xmlReader.LocalName == "Time")
 					{
-						temp = temp + " " + xmlReader.ReadString();	
+						dateTimeText = dateTimeText + " " + xmlReader.ReadString();	
 
-						_historyItem.OperationTime = DateTime.Parse(temp);
+						_historyItem.OperationTime = DateTime.Parse(dateTimeText);
 					}
 					else if(xmlReader.LocalName == "Signer")
 					{

@@ -71,8 +71,8 @@ namespace PDFSnSBizRules
                 logfile.FileName = "${specialfolder:ApplicationData}/" + PDFUtils.CompanyName + "/PDF Sign&Seal/Logs/PrintProperties.log";
                 logfile.Layout = "${longdate}> ${logger}> ${level} >>>>> ${message}";
 
-                var rule1 = new NLog.Config.LoggingRule("*", NLog.LogLevel.Debug, logfile);
-                config.LoggingRules.Add(rule1);
+                var rule = new NLog.Config.LoggingRule("*", NLog.LogLevel.Debug, logfile);
+                config.LoggingRules.Add(rule);
 
                 // Replaces the NLog configuration for the whole process, not just this class.
                 NLog.LogManager.Configuration = config;
@@ -173,11 +173,11 @@ namespace PDFSnSBizRules
         public static void DeleteProfile(string profileName)
         {
             // Note: skip profile 0 as that is a 'static' default profile
-            for (int count = 1; count < _profileCount; count++)
+            for (int index = 1; index < _profileCount; index++)
             {
-                if (string.Equals(_profiles[count].ProfileName, profileName, StringComparison.InvariantCultureIgnoreCase))
+                if (string.Equals(_profiles[index].ProfileName, profileName, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    DeleteProfile(count);
+                    DeleteProfile(index);
                     break;
                 }
             }

@@ -67,7 +67,7 @@ namespace PDFSnS.XML
     [System.Xml.Serialization.XmlRootAttribute(Namespace = "", IsNullable = false)]
     public class ContextMenuSettings
     {
-        private List<ContextMenuItem> kvpAllItems = new List<ContextMenuItem>();
+        private List<ContextMenuItem> allItems = new List<ContextMenuItem>();
 
         #region "Constructor"
 
@@ -79,23 +79,23 @@ namespace PDFSnS.XML
         #region "Helpers"
         public void Clear()
         {
-            kvpAllItems.Clear();
+            allItems.Clear();
         }
 
         public void AddMenuItem(ContextMenuItem item)
         {            
-            kvpAllItems.Add(item);
+            allItems.Add(item);
         }
 
         public bool GetMenuItem(int index, out ContextMenuItem outItem)
         {
-            if (index < 0 || index >= kvpAllItems.Count)
+            if (index < 0 || index >= allItems.Count)
             {
                 outItem = new ContextMenuItem();
                 return false;
             }
 
-            outItem = kvpAllItems[ index ];
+            outItem = allItems[ index ];
             return true;
         }
 
@@ -103,7 +103,7 @@ namespace PDFSnS.XML
         {
             get
             {
-                return kvpAllItems.Count;
+                return allItems.Count;
             }
         }
 
@@ -111,11 +111,11 @@ namespace PDFSnS.XML
         {
             get
             {
-                return kvpAllItems;
+                return allItems;
             }
             set
             {
-                kvpAllItems = value;
+                allItems = value;
             }
         }
         #endregion

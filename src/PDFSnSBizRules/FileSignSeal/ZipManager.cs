@@ -44,11 +44,11 @@ namespace PDFSnSBizRules.FileSignSeal
         {
             try
             {
-                using (ZipFile zip1 = ZipFile.Read(source))
+                using (ZipFile zip = ZipFile.Read(source))
                 {
                     // Every entry is checked before anything is written, so a rejected archive
                     // extracts no files at all.
-                    foreach (ZipEntry entry in zip1)
+                    foreach (ZipEntry entry in zip)
                     {
                         if (!IsInsideFolder(destination, entry.FileName))
                         {
@@ -56,12 +56,12 @@ namespace PDFSnSBizRules.FileSignSeal
                             return false;
                         }
                     }
-                    zip1.ExtractAll(destination);
+                    zip.ExtractAll(destination);
                 }
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
-                Console.Error.WriteLine("exception: " + ex1);
+                Console.Error.WriteLine("exception: " + ex);
                 return false;
             }
             return true;
@@ -85,9 +85,9 @@ namespace PDFSnSBizRules.FileSignSeal
             List<string> lstRetVal = new List<string>();
 
             // Unlike the other methods, read errors here propagate to the caller.
-            using (ZipFile zip1 = ZipFile.Read(source))
+            using (ZipFile zip = ZipFile.Read(source))
             {
-                foreach (string strName in zip1.EntryFileNames)
+                foreach (string strName in zip.EntryFileNames)
                 {
                     lstRetVal.Add(strName);
                 }
@@ -99,9 +99,9 @@ namespace PDFSnSBizRules.FileSignSeal
         {
             List<FileEntry> lstRetVal = new List<FileEntry>();
 
-            using (ZipFile zip1 = ZipFile.Read(source))
+            using (ZipFile zip = ZipFile.Read(source))
             {
-                foreach (ZipEntry e in zip1)
+                foreach (ZipEntry e in zip)
                 {
                     lstRetVal.Add(new FileEntry(e.FileName, PDFUtils.GetFileType(Path.GetExtension(e.FileName)),
                         e.UncompressedSize.ToString()));

@@ -178,8 +178,7 @@ namespace PDFSnSBizRules.Upgrade
             _LicenseSerialNumber = _licenseManager.SerialNumber;
             _logger.Info("License Serial Number: " + (_LicenseSerialNumber != "" ? _LicenseSerialNumber : "No serial number as product was activated manually."));
 
-            BrandingInfo branddingInfo = BrandingInfo.Instance;
-            _CompanyName = branddingInfo.CompanyName;
+            _CompanyName = BrandingInfo.Instance.CompanyName;
             _logger.Info("Company Name: " + _CompanyName);
 
             // Only the first address is kept, whether it is IPv4 or IPv6. If there are no
@@ -194,77 +193,76 @@ namespace PDFSnSBizRules.Upgrade
 
             // The form reads the collected details through UpgradeManager, so every field above
             // must be filled before ShowDialog.
-            PSSCheckForUpgradeForm activationForm = new PSSCheckForUpgradeForm();
-            activationForm.UpgradeManager = this;
+            PSSCheckForUpgradeForm checkForUpgradeForm = new PSSCheckForUpgradeForm();
+            checkForUpgradeForm.UpgradeManager = this;
             // Any result other than OK, such as the user closing the form, is only logged and
             // shows no message.
-            if (activationForm.ShowDialog() == DialogResult.OK)
+            if (checkForUpgradeForm.ShowDialog() == DialogResult.OK)
             {
                 _logger.Info("Successfully communicated with the server");
-                if (activationForm.HasUpgrade)
+                if (checkForUpgradeForm.HasUpgrade)
                 {
                     _logger.Info("New upgrade is available.");
-                    _logger.Info("Upgrade Details: " + activationForm.WebServiceUpgradeMessage);
+                    _logger.Info("Upgrade Details: " + checkForUpgradeForm.WebServiceUpgradeMessage);
                     PSSUpgradeForm upgradeForm = new PSSUpgradeForm();
-                    upgradeForm.UpgradeMessage = activationForm.WebServiceUpgradeMessage;
-                    Uri uriTemp = new Uri(activationForm.DownloadURL);
-                    upgradeForm.DownloadURL = uriTemp.AbsoluteUri;
-                    upgradeForm.UpgradeID = activationForm.UpgradeID;
+                    upgradeForm.UpgradeMessage = checkForUpgradeForm.WebServiceUpgradeMessage;
+                    upgradeForm.DownloadURL = new Uri(checkForUpgradeForm.DownloadURL).AbsoluteUri;
+                    upgradeForm.UpgradeID = checkForUpgradeForm.UpgradeID;
                     upgradeForm.ShowDialog();
                 }
                 else
                 {
                     _logger.Info("No upgrade found for version: " + _PSSVersion);
                     // A return code not listed below shows no message at all.
-                    switch (activationForm.ReturnCode)
+                    switch (checkForUpgradeForm.ReturnCode)
                     {
                         //No Upgrade Found
                         case 202:
                         case 203:
                         case 207:
                             {
-                                _logger.Error("Return Code: " + activationForm.ReturnCode);
-                                _logger.Error("Reason: " + activationForm.WebServiceUpgradeMessage);
-                                System.Windows.Forms.MessageBox.Show(PLM["MSG_PU_NO_UPGRADE_CONFIGURED"] + " [" + activationForm.ReturnCode + "]" + "\r\n\r\n" + PLM["MSG_PU_CONTACT_VENDOR"], PLM["MSG_TITLE"], System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                                _logger.Error("Return Code: " + checkForUpgradeForm.ReturnCode);
+                                _logger.Error("Reason: " + checkForUpgradeForm.WebServiceUpgradeMessage);
+                                System.Windows.Forms.MessageBox.Show(PLM["MSG_PU_NO_UPGRADE_CONFIGURED"] + " [" + checkForUpgradeForm.ReturnCode + "]" + "\r\n\r\n" + PLM["MSG_PU_CONTACT_VENDOR"], PLM["MSG_TITLE"], System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                                 break;
                             }
                         // Only this code shows the server's own message text to the user.
                         case 204:
                             {
-                                _logger.Error("Return Code: " + activationForm.ReturnCode);
-                                _logger.Error("Reason: " + activationForm.WebServiceUpgradeMessage);
-                                System.Windows.Forms.MessageBox.Show(activationForm.WebServiceUpgradeMessage + " [" + activationForm.ReturnCode + "]", PLM["MSG_TITLE"], System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                                _logger.Error("Return Code: " + checkForUpgradeForm.ReturnCode);
+                                _logger.Error("Reason: " + checkForUpgradeForm.WebServiceUpgradeMessage);
+                                System.Windows.Forms.MessageBox.Show(checkForUpgradeForm.WebServiceUpgradeMessage + " [" + checkForUpgradeForm.ReturnCode + "]", PLM["MSG_TITLE"], System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                                 break;
                             }
                         //No upgrade needed
                         case 205:
                             {
-                                _logger.Info("Return Code: " + activationForm.ReturnCode);
-                                _logger.Info("Reason: " + activationForm.WebServiceUpgradeMessage);
-                                System.Windows.Forms.MessageBox.Show(PLM["MSG_PU_INFO_LATEST_VERSION"] + " [" + activationForm.ReturnCode + "]", PLM["MSG_TITLE"], System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
+                                _logger.Info("Return Code: " + checkForUpgradeForm.ReturnCode);
+                                _logger.Info("Reason: " + checkForUpgradeForm.WebServiceUpgradeMessage);
+                                System.Windows.Forms.MessageBox.Show(PLM["MSG_PU_INFO_LATEST_VERSION"] + " [" + checkForUpgradeForm.ReturnCode + "]", PLM["MSG_TITLE"], System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
                                 break;
                             }
                         case 208:
                         case 209:
                             {
-                                _logger.Error("Return Code: " + activationForm.ReturnCode);
-                                _logger.Error("Reason: " + activationForm.WebServiceUpgradeMessage);
-                                System.Windows.Forms.MessageBox.Show(PLM["MSG_PU_SERVER_INTERNAL_ERROR"] + " [" + activationForm.ReturnCode + "]" + "\r\n\r\n" + PLM["MSG_PU_LOGS_PATH"] + " " + PDFUtils.PDFSnSAppDataPath + "Logs", PLM["MSG_TITLE"], System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                                _logger.Error("Return Code: " + checkForUpgradeForm.ReturnCode);
+                                _logger.Error("Reason: " + checkForUpgradeForm.WebServiceUpgradeMessage);
+                                System.Windows.Forms.MessageBox.Show(PLM["MSG_PU_SERVER_INTERNAL_ERROR"] + " [" + checkForUpgradeForm.ReturnCode + "]" + "\r\n\r\n" + PLM["MSG_PU_LOGS_PATH"] + " " + PDFUtils.PDFSnSAppDataPath + "Logs", PLM["MSG_TITLE"], System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                                 break;
                             }
                         case 213:
                             {
-                                _logger.Error("Return Code: " + activationForm.ReturnCode);
+                                _logger.Error("Return Code: " + checkForUpgradeForm.ReturnCode);
                                 _logger.Error("Reason: Ensure you are connected to the Internet and proxy settings (if any) are configured in PDF Sign&Seal.");
-                                System.Windows.Forms.MessageBox.Show(PLM["MSG_PU_CONNECTION_FAILURE_PROXY"] + " [" + activationForm.ReturnCode + "]" + "\r\n\r\n" + PLM["MSG_PU_LOGS_PATH"] + " " + PDFUtils.PDFSnSAppDataPath + "Logs", PLM["MSG_TITLE"], System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                                System.Windows.Forms.MessageBox.Show(PLM["MSG_PU_CONNECTION_FAILURE_PROXY"] + " [" + checkForUpgradeForm.ReturnCode + "]" + "\r\n\r\n" + PLM["MSG_PU_LOGS_PATH"] + " " + PDFUtils.PDFSnSAppDataPath + "Logs", PLM["MSG_TITLE"], System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                                 break;
                             }
                         case 212:
                         case 214:
                             {
-                                _logger.Error("Return Code: " + activationForm.ReturnCode);
+                                _logger.Error("Return Code: " + checkForUpgradeForm.ReturnCode);
                                 _logger.Error("Reason: Failed to communicate with the License Server");
-                                System.Windows.Forms.MessageBox.Show(PLM["MSG_PU_CONNECTION_FAILURE"] + " [" + activationForm.ReturnCode + "]" + "\r\n\r\n" + PLM["MSG_PU_LOGS_PATH"] + " " + PDFUtils.PDFSnSAppDataPath + "Logs", PLM["MSG_TITLE"], System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                                System.Windows.Forms.MessageBox.Show(PLM["MSG_PU_CONNECTION_FAILURE"] + " [" + checkForUpgradeForm.ReturnCode + "]" + "\r\n\r\n" + PLM["MSG_PU_LOGS_PATH"] + " " + PDFUtils.PDFSnSAppDataPath + "Logs", PLM["MSG_TITLE"], System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                                 break;
                             }
                     }
