@@ -1016,7 +1016,7 @@ namespace PDFSnSBizRules
             catch (ConnectionSettingsException e)
             {
                 AllowDeactivate = false;
-                _logger.Error((Exception)e, "Error occurred while deactivating the License.", null);
+                _logger.Error(e, "Error occurred while deactivating the License.", null);
                 MessageBox.Show(e.Message, PLM["MSG_TITLE"], MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             catch (System.Exception e)
