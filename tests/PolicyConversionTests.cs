@@ -37,7 +37,7 @@ namespace PDFSnS.Tests
         }
 
         /// <summary>
-        /// Runs code with the program's preferences replaced by prefs, whose default signer is cert.
+        /// Runs code with the program's preferences replaced by prefs, whose default signer is signer.
         /// </summary>
         public static void WithPreferences(PDFSnSPreferences prefs, TestCertificates.Made signer, Action code)
         {

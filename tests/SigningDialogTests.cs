@@ -16,19 +16,19 @@ namespace PDFSnS.Tests
 {
     public class SigningDialogTests : IDisposable
     {
-        TestCertificates _cert = new TestCertificates();
+        TestCertificates _certs = new TestCertificates();
         readonly TestCertificates.Made _signer = TestCertificates.Make("CN=PDFSnS Test Signer", KeyUsage.DigitalSignature | KeyUsage.NonRepudiation);
         readonly PSSLanguageManager PLM = PSSLanguageManager.Instance;
 
         public SigningDialogTests()
         {
-            _cert.Add(_signer);
+            _certs.Add(_signer);
         }
 
         public void Dispose()
         {
-            if (_cert != null)
-                _cert.Dispose();
+            if (_certs != null)
+                _certs.Dispose();
             PreferencesSingleton.Instance.Load();
         }
 
@@ -254,8 +254,8 @@ namespace PDFSnS.Tests
         [Fact]
         public void WithNoCertificateInTheStoreTheDialogRefusesToOpen()
         {
-            _cert.Dispose();
-            _cert = null;
+            _certs.Dispose();
+            _certs = null;
             Exception refused = Assert.Throws<Exception>(() => new PDFSnSSigningfrm(PreferencesSingleton.Instance.Preferences.SigningSettings, true));
             Assert.Equal(PLM["SIGNING_MSG_BOX_PER_KEY_STORE_EMPTY"], refused.Message);
         }
